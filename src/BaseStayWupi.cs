@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour beyond BaseWupi.
+/// </summary>
+public class BaseStayWupi : BaseWupi {
+    
+}
