@@ -1,0 +1,61 @@
+// The prefab builders, for the Resources paths that PrefabUtil.ProducePrefab is asked for, and the
+// helpers that the scene builders share to make objects. Art is a blank placeholder named by path.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Prefabs
+{
+	public static void Register()
+	{
+		Engine.RegisterPrefab("Prefab/Home/HomeMusic", HomeMusic);
+	}
+
+	static GameObject HomeMusic()
+	{
+		GameObject go = new GameObject("HomeMusic");
+		AudioSource music = go.AddComponent<AudioSource>();
+		music.clip = Clip("Sound/homeMusic");
+		music.loop = true;
+		music.Play();
+		return go;
+	}
+
+	public static GameObject Obj(string name, Transform parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.SetParent(parent);
+		return go;
+	}
+
+	public static GameObject Ui(string name, Transform parent, bool active = true)
+	{
+		GameObject go = Obj(name, parent, typeof(RectTransform));
+		go.SetActive(active);
+		return go;
+	}
+
+	public static Text Text(string name, Transform parent, string text = "")
+	{
+		Text t = Ui(name, parent).AddComponent<Text>();
+		t.text = text;
+		return t;
+	}
+
+	public static Image Image(string name, Transform parent, string sprite, bool active = true)
+	{
+		Image i = Ui(name, parent, active).AddComponent<Image>();
+		i.sprite = Sprite(sprite);
+		return i;
+	}
+
+	// A text that follows the language, named after its key.
+	public static LangTextCls Lang(LangKey key, Transform parent)
+	{
+		return new LangTextCls { langKey = key, text = Text(key.ToString(), parent) };
+	}
+
+	public static RectTransform Rect(Component c) { return (RectTransform)c.transform; }
+	public static Sprite Sprite(string path) { return path == null ? null : (Sprite)Resources.Load(path, typeof(Sprite)); }
+	public static AudioClip Clip(string path) { return (AudioClip)Resources.Load(path, typeof(AudioClip)); }
+}

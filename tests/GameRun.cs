@@ -1,0 +1,40 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs the start program as a person would: a fresh process with its own data folder, console
+// commands on standard input; returns what it printed.
+public class GameRun
+{
+	public readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+	public string lang = "C";
+	public string platform;
+	public string hostMap = "api.example=127.0.0.1:9";
+
+	public string Run(params string[] commands)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll"))
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+			WorkingDirectory = AppContext.BaseDirectory,
+		};
+		start.Environment["GAME_DATA_DIR"] = dataDir;
+		start.Environment["LANG"] = lang;
+		start.Environment["LC_ALL"] = "";
+		start.Environment["WWW_HOST_MAP"] = hostMap;
+		if (platform != null) start.Environment["GAME_PLATFORM"] = platform;
+		using (Process p = Process.Start(start))
+		{
+			var err = p.StandardError.ReadToEndAsync();
+			p.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
+			p.StandardInput.Close();
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			Assert.DoesNotContain("error in ", err.Result);
+			return output;
+		}
+	}
+}
