@@ -9,6 +9,7 @@ public static class Prefabs
 	public static void Register()
 	{
 		Engine.RegisterPrefab("Prefab/Home/HomeMusic", HomeMusic);
+		Engine.RegisterPrefab("Prefab/Home/IOSManager", () => new GameObject("IOSManager", typeof(IOSManager)));
 	}
 
 	static GameObject HomeMusic()

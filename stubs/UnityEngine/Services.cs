@@ -153,7 +153,8 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 
-	// A real HTTP POST; the yield waits until it is done.
+	// A real HTTP POST; the yield waits until it is done: the next frame waits for the answer, as if
+	// the network were fast.
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -176,8 +177,14 @@ namespace UnityEngine
 			return url;
 		}
 
-		public bool isDone { get { return request.IsCompleted; } }
-		public override bool keepWaiting { get { return !isDone; } }
+		public override bool keepWaiting
+		{
+			get
+			{
+				Finish();
+				return false;
+			}
+		}
 
 		public string error
 		{
