@@ -212,6 +212,16 @@ namespace UnityEngine
 		}
 	}
 
+	// UI positions are screen pixels: a rectangle's position is its pivot's screen point.
+	public sealed class RectTransformUtility
+	{
+		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+		{
+			localPoint = screenPoint - (Vector2)rect.position;
+			return true;
+		}
+	}
+
 	public class Behaviour : Component
 	{
 		bool enabled_ = true;
