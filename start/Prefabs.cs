@@ -10,6 +10,44 @@ public static class Prefabs
 	{
 		Engine.RegisterPrefab("Prefab/Home/HomeMusic", HomeMusic);
 		Engine.RegisterPrefab("Prefab/Home/IOSManager", () => new GameObject("IOSManager", typeof(IOSManager)));
+		Engine.RegisterPrefab("Prefab/Home/IndexTinengItem", () =>
+		{
+			IndexTinengItem item = Item<IndexTinengItem>(out Image icon, out Text name);
+			item.tinengIcon = icon;
+			item.tinengName = name;
+			item.tinengInfo = Text("Info", item.transform);
+			return item.gameObject;
+		});
+		Engine.RegisterPrefab("Prefab/Home/IndexToolItem", () =>
+		{
+			IndexToolItem item = Item<IndexToolItem>(out Image icon, out Text name);
+			item.toolIcon = icon;
+			item.toolName = name;
+			item.toolInfo = Text("Info", item.transform);
+			return item.gameObject;
+		});
+		Engine.RegisterPrefab("Prefab/Home/IndexCatchItem", () =>
+		{
+			IndexCatchItem item = Item<IndexCatchItem>(out Image icon, out Text name);
+			item.catchIcon = icon;
+			item.catchName = name;
+			item.catchEnable = new GameObject[4];
+			for (int i = 0; i < 4; i++) item.catchEnable[i] = Image("Method" + (i + 1), item.transform, "HomeUI/catchMethod" + (i + 1)).gameObject;
+			return item.gameObject;
+		});
+		Engine.RegisterPrefab("Prefab/Home/IndexTrapItem", () =>
+		{
+			IndexTrapItem item = Item<IndexTrapItem>(out Image icon, out Text name);
+			item.trapIcon = icon;
+			item.trapName = name;
+			item.trapAnims = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				item.trapAnims[i] = Image("Anim" + (i + 1), item.transform, null).gameObject;
+				Text("Name", item.trapAnims[i].transform);
+			}
+			return item.gameObject;
+		});
 	}
 
 	static GameObject HomeMusic()
@@ -20,6 +58,15 @@ public static class Prefabs
 		music.loop = true;
 		music.Play();
 		return go;
+	}
+
+	// A list entry of an index page: the script, its icon and its name.
+	static T Item<T>(out Image icon, out Text name) where T : Component
+	{
+		GameObject go = Ui(typeof(T).Name, null);
+		icon = Image("Icon", go.transform, null);
+		name = Text("Name", go.transform);
+		return go.AddComponent<T>();
 	}
 
 	public static GameObject Obj(string name, Transform parent, params Type[] components)

@@ -20,19 +20,25 @@ public class Program
 	public static void Start()
 	{
 		Engine.RegisterScene("Home", HomeScene.Build);
+		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
+		Engine.RegisterScene("Loading", LoadingScene.Build);
 		Prefabs.Register();
 		int layer = 8;
 		foreach (FieldInfo f in typeof(Layers).GetFields())
 			if (LayerMask.NameToLayer((string)f.GetValue(null)) < 0) LayerMask.Register((string)f.GetValue(null), layer++);
 		Engine.LoadScene("Home");
-		Engine.Frame();
+		while (Engine.sceneFrames == 0) Engine.Frame();
 	}
 
 	public static void Run(TextReader input)
 	{
 		string line;
 		while ((line = input.ReadLine()) != null && line.Trim() != "quit")
-			if (line.Trim().Length > 0) Command(line.Trim());
+			if (line.Trim().Length > 0)
+			{
+				Command(line.Trim());
+				while (Engine.sceneFrames == 0) Engine.Frame();
+			}
 	}
 
 	public static void Command(string line)

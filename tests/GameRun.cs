@@ -14,6 +14,14 @@ public class GameRun
 	public string platform;
 	public string hostMap = "api.example=127.0.0.1:9";
 
+	// PlayerPrefs saved before the start, as "key=number".
+	public GameRun Prefs(params string[] entries)
+	{
+		Directory.CreateDirectory(dataDir);
+		File.WriteAllLines(Path.Combine(dataDir, "PlayerPrefs.txt"), System.Array.ConvertAll(entries, e => e.Replace("=", "\ti\t")));
+		return this;
+	}
+
 	public string Run(params string[] commands)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll"))

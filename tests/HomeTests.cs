@@ -50,10 +50,8 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void StartButtonAsksForTheLevelList()
+	public void StartButtonOpensTheLevelList()
 	{
-		string output = new GameRun().Run("click HomeManager GoToStartGame", "screen");
-		Assert.Contains("no such scene: ChoseLevel", output);
-		Assert.Contains("scene Home", output);
+		Assert.Contains("scene ChoseLevel", new GameRun().Run("click HomeManager GoToStartGame", "screen"));
 	}
 }

@@ -1,20 +1,23 @@
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class VersionCheckTests
 {
 	// The version server stand-in on a free local port, answering the given text.
-	static HttpListener Server(GameRun game, string answer)
+	static HttpListener Server(GameRun game, string answer, TextWriter log = null)
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
 		game.hostMap = "api.example=127.0.0.1:" + port;
-		return answer == null ? null : UpdateServer.Start(port, answer, TextWriter.Null);
+		return answer == null ? null : UpdateServer.Start(port, answer, log ?? TextWriter.Null);
 	}
+
+	static string Newer { get { return (Constants.VersionCurrent + 1).ToString(); } }
 
 	[Theory]
 	[InlineData("Android", "OpenURL https://play.google.com/store/apps/details?id=")]
@@ -22,7 +25,7 @@ public class VersionCheckTests
 	public void NewerVersionShowsTheNoticeAndItsStoreLink(string platform, string store)
 	{
 		GameRun game = new GameRun { platform = platform };
-		using (Server(game, (Constants.VersionCurrent + 1).ToString()))
+		using (Server(game, Newer))
 		{
 			string output = game.Run("wait 1", "screen", "click HomeManager OpenAppStore");
 			Assert.Contains("NewVersion: New version available", output);
@@ -41,12 +44,27 @@ public class VersionCheckTests
 			Assert.DoesNotContain("NewVersion", game.Run("wait 1", "screen"));
 	}
 
-	[Fact]
-	public void IPhoneMakesOneGameCenterManager()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheCheckIsMadeOnceARun(bool newer)
 	{
-		GameRun game = new GameRun { platform = "IPhonePlayer" };
-		string output = game.Run("wait 1", "objects IOSManager", "click HomeManager OpenRankingBoard", "screen");
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "^IOSManager ", System.Text.RegularExpressions.RegexOptions.Multiline));
+		GameRun game = new GameRun();
+		StringWriter log = new StringWriter();
+		using (Server(game, newer ? Newer : "not a number", log))
+		{
+			string output = game.Run("wait 1", "click HomeManager GoToStartGame", "click SelectManager BackToHome", "screen");
+			Assert.Equal(newer, output.Substring(output.LastIndexOf("scene Home")).Contains("NewVersion: New version available"));
+			Assert.Single(Regex.Matches(log.ToString(), "request "));
+		}
+	}
+
+	[Fact]
+	public void IPhoneKeepsOneGameCenterManager()
+	{
+		string output = new GameRun { platform = "IPhonePlayer" }.Run("click HomeManager GoToStartGame", "click SelectManager BackToHome",
+			"objects IOSManager", "click HomeManager OpenRankingBoard", "screen");
+		Assert.Single(Regex.Matches(output, "^IOSManager ", RegexOptions.Multiline));
 		Assert.Contains("RankingBtn", output);
 	}
 

@@ -25,6 +25,8 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
 		public static string sceneName { get; private set; }
+		// Frames run since the scene was loaded: a scene shows after its first frame.
+		public static int sceneFrames { get; private set; }
 		public static TextWriter output = Console.Out;
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -56,6 +58,7 @@ namespace UnityEngine
 				if (go.transform.parent == null && !go.keep) Kill(go);
 			coroutines.RemoveAll(c => c.owner.destroyed);
 			sceneName = name;
+			sceneFrames = 0;
 			building++;
 			try { scenes[name](); }
 			finally { building--; }
@@ -71,6 +74,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frame++;
+			sceneFrames++;
 			time += FrameTime;
 			foreach (MonoBehaviour m in Live())
 				if (!m.started && Alive(m)) { m.started = true; Send(m, "Start"); }

@@ -113,14 +113,20 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
+		// The object and its active children, whether or not the object's parents are active.
 		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> list = new List<T>();
-			foreach (GameObject go in transform.Tree())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is T t) list.Add(t);
+			Collect(transform, list);
 			return list.ToArray();
+		}
+
+		static void Collect<T>(Transform t, List<T> list)
+		{
+			foreach (Component c in t.gameObject.components)
+				if (c is T found) list.Add(found);
+			foreach (Transform child in t.children)
+				if (child.gameObject.activeSelf) Collect(child, list);
 		}
 	}
 
