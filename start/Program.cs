@@ -22,6 +22,7 @@ public class Program
 		Engine.RegisterScene("Home", HomeScene.Build);
 		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
 		Engine.RegisterScene("Loading", LoadingScene.Build);
+		Engine.RegisterScene("GamePlay", GamePlayScene.Build);
 		Prefabs.Register();
 		int layer = 8;
 		foreach (FieldInfo f in typeof(Layers).GetFields())
