@@ -3,6 +3,7 @@
 // scripts read. The managers that restore a save (PlaceManager) are made last, so that their Start
 // runs after the others' as the scene's execution order had it.
 using System;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,6 +16,35 @@ public static class GamePlayScene
 		BuildCamera(player);
 		Transform canvas = BuildCanvas(player);
 		Prefabs.Obj("PlaceManager", null).AddComponent<PlaceManager>();
+		if (GameData.gameLevel > 0 && GameData.gameLevel <= maps.Length) BuildEdges(GameDataFileUtil.ReadPlaceDataFile("PlaceData/" + maps[GameData.gameLevel - 1]));
+	}
+
+	// The map file of each level, as its BasePlace reads it.
+	static readonly string[] maps = { "Conglin", "Caoyuan", "Haidao", "Zaoze" };
+
+	// The level's edge: four solid walls 10 units beyond the farthest objects of its map.
+	static void BuildEdges(string[] lines)
+	{
+		float minX = 0, maxX = 0, minZ = 0, maxZ = 0;
+		foreach (string line in lines)
+		{
+			string[] v = line.Split(',');
+			if (v.Length < 6 || line.StartsWith("#")) continue;
+			float x = float.Parse(v[2], CultureInfo.InvariantCulture), z = float.Parse(v[4], CultureInfo.InvariantCulture);
+			minX = Math.Min(minX, x - 10); maxX = Math.Max(maxX, x + 10);
+			minZ = Math.Min(minZ, z - 10); maxZ = Math.Max(maxZ, z + 10);
+		}
+		Wall(new Vector3(minX - 1, 0, (minZ + maxZ) / 2), new Vector3(2, 10, maxZ - minZ + 4));
+		Wall(new Vector3(maxX + 1, 0, (minZ + maxZ) / 2), new Vector3(2, 10, maxZ - minZ + 4));
+		Wall(new Vector3((minX + maxX) / 2, 0, minZ - 1), new Vector3(maxX - minX + 4, 10, 2));
+		Wall(new Vector3((minX + maxX) / 2, 0, maxZ + 1), new Vector3(maxX - minX + 4, 10, 2));
+	}
+
+	static void Wall(Vector3 center, Vector3 size)
+	{
+		GameObject go = Prefabs.Obj("Edge", null, typeof(BoxCollider));
+		go.transform.position = center;
+		go.GetComponent<BoxCollider>().size = size;
 	}
 
 	// The player: a 1x2x1 box on the ground, its hands, default tools, anchors, water button and sounds.

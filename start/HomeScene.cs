@@ -44,6 +44,7 @@ public static class HomeScene
 		home.comBtnClickClip = Prefabs.Clip("Sound/btnClick");
 		home.comCancelClip = Prefabs.Clip("Sound/cancel");
 
+		GamePlayScene.BuildPlayer(null, true);
 		BuildSettings(canvas);
 	}
 

@@ -58,12 +58,12 @@ public class ChoseLevelTests
 	[Fact]
 	public void StartingALevelGoesThroughLoading()
 	{
-		string output = new GameRun { lang = "zh_CN.UTF-8" }.Run(ToLevels, "click Level1 GoToDetail", "click SelectManager StartGame", "screen", "wait 3");
+		string output = new GameRun { lang = "zh_CN.UTF-8" }.Run(ToLevels, "click Level1 GoToDetail", "click SelectManager StartGame", "screen", "wait 4", "screen");
 		Assert.Contains("scene Loading", output);
 		Assert.Contains("SceneTitle: 丛林", output);
 		Assert.Contains("Ditu [DituUI/ditu1]", output);
 		Assert.Matches("Tip: [^A-Za-z]+\n", output);
-		Assert.Contains("no such scene: GamePlay", output);
+		Assert.Contains("scene GamePlay", output);
 		string training = new GameRun().Run(ToLevels, "click Level0 GoToDetail", "screen", "wait 3");
 		Assert.Contains("SceneTitle: Foraging", training);
 		Assert.Contains("no such scene: TrainPlay", training);

@@ -12,13 +12,19 @@ public class GameRun
 	public readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 	public string lang = "C";
 	public string platform;
+	// Every run is repeatable: the same seed gives the same random rolls.
+	public string seed = "1";
 	public string hostMap = "api.example=127.0.0.1:9";
 
-	// PlayerPrefs saved before the start, as "key=number".
+	// PlayerPrefs saved before the start, as "key=number" or "key=text".
 	public GameRun Prefs(params string[] entries)
 	{
 		Directory.CreateDirectory(dataDir);
-		File.WriteAllLines(Path.Combine(dataDir, "PlayerPrefs.txt"), System.Array.ConvertAll(entries, e => e.Replace("=", "\ti\t")));
+		File.WriteAllLines(Path.Combine(dataDir, "PlayerPrefs.txt"), System.Array.ConvertAll(entries, e =>
+		{
+			string[] p = e.Split('=', 2);
+			return p[0] + (int.TryParse(p[1], out _) ? "\ti\t" : "\ts\t") + p[1];
+		}));
 		return this;
 	}
 
@@ -34,6 +40,7 @@ public class GameRun
 		start.Environment["LC_ALL"] = "";
 		start.Environment["WWW_HOST_MAP"] = hostMap;
 		if (platform != null) start.Environment["GAME_PLATFORM"] = platform;
+		start.Environment["GAME_RANDOM_SEED"] = seed;
 		using (Process p = Process.Start(start))
 		{
 			var err = p.StandardError.ReadToEndAsync();

@@ -126,7 +126,8 @@ namespace UnityEngine
 
 	public sealed class Random
 	{
-		static readonly System.Random random = new System.Random();
+		// The setting GAME_RANDOM_SEED makes a run repeatable.
+		static readonly System.Random random = int.TryParse(System.Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out int seed) ? new System.Random(seed) : new System.Random();
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		// The maximum is excluded, as in Unity; an empty range gives the minimum.
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's 3D physics, plain: colliders are world boxes (their size times the scale,
 // rotation ignored); each step finds the overlapping pairs where one side has a Rigidbody and sends
-// the trigger and collision messages; impulses move non-kinematic bodies; rays hit the nearest box.
+// the trigger and collision messages; impulses move non-kinematic bodies, and a solid box without a
+// body pushes a non-kinematic body back out on the ground plane; rays hit the nearest box.
 using System;
 using System.Collections.Generic;
 
@@ -115,6 +116,7 @@ namespace UnityEngine
 					b.Bounds(out Vector3 bmin, out Vector3 bmax);
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
 					now.Add((a, b));
+					if (!a.isTrigger && !b.isTrigger && (ra == null ^ rb == null)) PushOut(ra == null ? b : a, ra == null ? a : b);
 					if (touching.Contains((a, b))) continue;
 					if (a.isTrigger || b.isTrigger)
 					{
@@ -137,6 +139,18 @@ namespace UnityEngine
 				}
 			touching.Clear();
 			touching.UnionWith(now);
+		}
+
+		// Moves the body out of the solid box along x or z, whichever is the shorter way.
+		static void PushOut(Collider own, Collider wall)
+		{
+			Rigidbody body = own.attachedRigidbody;
+			if (body.isKinematic) return;
+			own.Bounds(out Vector3 amin, out Vector3 amax);
+			wall.Bounds(out Vector3 bmin, out Vector3 bmax);
+			float left = amax.x - bmin.x, right = bmax.x - amin.x, down = amax.z - bmin.z, up = bmax.z - amin.z;
+			float dx = left < right ? -left : right, dz = down < up ? -down : up;
+			body.transform.position = body.transform.position + (Math.Abs(dx) < Math.Abs(dz) ? new Vector3(dx, 0, 0) : new Vector3(0, 0, dz));
 		}
 
 		static void Tell(GameObject go, string message, object arg)
