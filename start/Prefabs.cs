@@ -562,11 +562,12 @@ public static class Prefabs
 		return input.AddComponent<BoxInput>();
 	}
 
-	// A box of x by z on the ground: a trigger, or solid.
+	// A box of x by z standing on the ground (not in it): a trigger, or solid.
 	static BoxCollider Box(GameObject go, float x, float z, bool trigger = true)
 	{
 		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = new Vector3(x, 2, z);
+		box.center = new Vector3(0, 0.5f, 0);
+		box.size = new Vector3(x, 1, z);
 		box.isTrigger = trigger;
 		return box;
 	}
