@@ -498,11 +498,10 @@ public static class Prefabs
 		return t.gameObject;
 	}
 
-	// A level's sounds: now and then one of its clips, and a day and a night sound.
+	// A level's sounds of the wild, one by day and one by night, now and then.
 	static GameObject SceneSound(int level)
 	{
-		GameObject go = Obj("SceneSound" + level, null, typeof(AudioSource));
-		go.AddComponent<ScenePlayBackSound>().audioClips = new[] { Clip("Sound/scene" + level + "_1"), Clip("Sound/scene" + level + "_2") };
+		GameObject go = Obj("SceneSound" + level, null);
 		foreach (bool day in new[] { true, false })
 		{
 			GameObject env = Obj(day ? "DaySound" : "NightSound", go.transform, typeof(AudioSource));
@@ -518,12 +517,14 @@ public static class Prefabs
 	}
 
 	// A world object's root: its script, its sprite, the trigger box the player walks into (size 0:
-	// none) and its buttons, hidden until the player is near.
+	// none) and its buttons, hidden until the player is near. Its tag is "" until the map gives one,
+	// as Unity keeps an unset string of a prefab (a trap's pig is picked up before it has one).
 	static T Wupi<T>(string name, float size, params string[] buttons) where T : BaseWupi
 	{
 		GameObject go = Thing(name, null, "Place/" + name);
 		if (size > 0) Box(go, size, size);
 		T w = go.AddComponent<T>();
+		w.nameTag = "";
 		if (buttons.Length > 0) w.buttons = Buttons(go.transform, "Buttons", false, buttons);
 		return w;
 	}
