@@ -55,46 +55,20 @@ public static class Prefabs
 			return item.gameObject;
 		});
 
-		foreach (KeyValuePair<float, string> p in PlaceConstants.prefabMap)
-		{
-			float type = p.Key;
-			Engine.RegisterPrefab(p.Value, () => Place(type));
-		}
-		foreach (KeyValuePair<Wuping, string> p in Constants.traps)
-		{
-			Wuping trap = p.Key;
-			Engine.RegisterPrefab(p.Value, () => Trap(trap));
-		}
+		foreach (KeyValuePair<float, string> p in PlaceConstants.prefabMap) Engine.RegisterPrefab(p.Value, () => Place(p.Key));
+		foreach (KeyValuePair<Wuping, string> p in Constants.traps) Engine.RegisterPrefab(p.Value, () => Trap(p.Key));
 		// waterPuts rebuild full boxes from these same paths.
-		foreach (KeyValuePair<Wuping, string> p in Constants.otherPuts)
-		{
-			Wuping box = p.Key;
-			Engine.RegisterPrefab(p.Value, () => PutBox(box));
-		}
+		foreach (KeyValuePair<Wuping, string> p in Constants.otherPuts) Engine.RegisterPrefab(p.Value, () => PutBox(p.Key));
 		foreach (KeyValuePair<Wuping, string> p in Constants.floorAnimal)
-		{
-			Wuping animal = p.Key;
-			Engine.RegisterPrefab(p.Value, () => Floor<BaseFloorWupi>(animal, "LookBtn", "FenjieBtn", "PickBtn").gameObject);
-		}
-		foreach (KeyValuePair<BuildThing, string> p in Constants.builds)
-		{
-			BuildThing build = p.Key;
-			Engine.RegisterPrefab(p.Value, () => Build(build));
-		}
+			Engine.RegisterPrefab(p.Value, () => Floor<BaseFloorWupi>(p.Key, "LookBtn", "FenjieBtn", "PickBtn").gameObject);
+		foreach (KeyValuePair<BuildThing, string> p in Constants.builds) Engine.RegisterPrefab(p.Value, () => Build(p.Key));
 		foreach (string name in new[] { "BrokenStone", "BrokenZuzi", "BrokenJian" })
 			Engine.RegisterPrefab("Prefab/Build/" + name, () => Thing(name, null, "Place/" + name));
 		Engine.RegisterPrefab("Prefab/Other/NightPoint", () => Thing("NightPoint", null, "Place/nightPoint", typeof(NightPoint)));
-		for (int level = 1; level <= 4; level++)
-		{
-			int n = level;
-			Engine.RegisterPrefab("Prefab/Sound/Scene" + n, () => SceneSound(n));
-		}
+		foreach (int level in new[] { 1, 2, 3, 4 }) Engine.RegisterPrefab("Prefab/Sound/Scene" + level, () => SceneSound(level));
 		// ThrowManager's pick-ups: what a thrown stone, fork or arrow becomes where it lands.
 		foreach (ThrowThing t in Enum.GetValues(typeof(ThrowThing)))
-		{
-			ThrowThing thing = t;
-			Engine.RegisterPrefab("Prefab/Throw/" + t.ToString().Substring("Throw".Length), () => Throw(thing));
-		}
+			Engine.RegisterPrefab("Prefab/Throw/" + t.ToString().Substring("Throw".Length), () => Throw(t));
 		Engine.RegisterPrefab("Prefab/Throw/WaterSlash", () => Thing("WaterSlash", null, "Place/waterSlash"));
 
 		Engine.RegisterPrefab("Prefab/UI/HandWupingItem", () =>
@@ -407,7 +381,7 @@ public static class Prefabs
 		trap.trapAfter = Off(Thing("After", trap.transform, "Place/" + wp + "After"));
 		trap.trapBroken = Off(Thing("Broken", trap.transform, "Place/" + wp + "Broken"));
 		trap.shadowSprite = Thing("Shadow", trap.transform, "Place/shadow").GetComponent<SpriteRenderer>();
-		trap.allSprites = trap.GetComponentsInChildren<SpriteRenderer>();
+		trap.allSprites = Array.ConvertAll(new[] { trap.gameObject, trap.trapBefore, trap.trapAfter, trap.trapBroken }, g => g.GetComponent<SpriteRenderer>());
 		trap.catchInWupings = new SpriteRenderer[trap.catchMax];
 		for (int i = 0; i < trap.catchMax; i++) trap.catchInWupings[i] = Off(Thing("Catch" + i, trap.transform, null)).GetComponent<SpriteRenderer>();
 		trap.boxInput = Footprint(trap.transform, 1.5f);
