@@ -90,8 +90,47 @@ public static class GamePlayScene
 		p.peopleSound = Sound<PeopleSound>("PeopleSound", t);
 		p.toolSound = Sound<ToolSound>("ToolSound", t);
 		p.other2DSound = Sound<Other2DSound>("Other2DSound", t);
-		if (!home) go.AddComponent<PlayerBeHidden>();
+		if (home) return p;
+		go.AddComponent<PlayerBeHidden>();
+		BuildActionTail(t);
 		return p;
+	}
+
+	// The aiming line (PeopleActionTail) and the stone, fork and arrow it throws from its start point.
+	static void BuildActionTail(Transform player)
+	{
+		PeopleActionTail tail = Prefabs.Obj("ActionTail", player, typeof(LineRenderer)).AddComponent<PeopleActionTail>();
+		tail.startPoint = Prefabs.Obj("StartPoint", tail.transform).transform;
+		tail.startPoint.localPosition = new Vector3(0, 1, 0);
+		tail.points = new Transform[10];
+		tail.floorTail = new Transform[10];
+		for (int i = 0; i < 10; i++)
+		{
+			tail.points[i] = Prefabs.Obj("Point" + i, tail.transform).transform;
+			tail.floorTail[i] = Sprite("FloorTail" + i, tail.transform, "People/floorTail", false).transform;
+		}
+		tail.throwStone = Throw<ThrowStone>(Tags.ThrowStone, tail.startPoint, (c, sprite, shadow) => { c.childSprite = sprite; c.shadowSprite = shadow.transform; c.shadowSr = shadow; });
+		tail.throwZuzi = Throw<ThrowZuzi>(Tags.ThrowZuzi, tail.startPoint, (c, sprite, shadow) => { c.childSprite = sprite; c.shadowSprite = shadow.transform; c.shadowSr = shadow; });
+		tail.throwArrow = Throw<ThrowArrow>(Tags.ThrowArrow, tail.startPoint, (c, sprite, shadow) =>
+		{
+			c.childSprite = sprite;
+			c.shadowSprite = shadow.transform;
+			c.shadowSr = shadow;
+			c.shootThing = Prefabs.Obj("ShootThing", sprite).transform;
+		});
+	}
+
+	// A thrown thing in flight: a small trigger box with a body, tagged so the water and animals know it.
+	static T Throw<T>(string tag, Transform start, Action<T, Transform, SpriteRenderer> set) where T : Component
+	{
+		GameObject go = Prefabs.Obj(tag, start, typeof(Rigidbody), typeof(BoxCollider));
+		go.tag = tag;
+		go.GetComponent<Rigidbody>().isKinematic = true;
+		go.GetComponent<BoxCollider>().isTrigger = true;
+		go.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+		T c = Add<T>(go, t => set(t, Sprite("Sprite", go.transform, "Throw/" + tag).transform, Sprite("Shadow", go.transform, "Throw/shadow")));
+		go.SetActive(false);
+		return c;
 	}
 
 	// The main camera looks straight down at the ground, so the screen shows x to the right and z up.
@@ -107,6 +146,7 @@ public static class GamePlayScene
 		go.AddComponent<CameraMove>().player = player.transform;
 		BoxCollider ground = Prefabs.Obj("Ground", null, typeof(BoxCollider)).GetComponent<BoxCollider>();
 		ground.gameObject.layer = LayerMask.NameToLayer(Layers.Floor);
+		ground.tag = Tags.Floor;
 		ground.center = new Vector3(0, -1, 0);
 		ground.size = new Vector3(2000, 1, 2000);
 	}

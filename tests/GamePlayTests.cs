@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -8,14 +9,14 @@ public class GamePlayTests
 
 	static float X(string output, string path)
 	{
-		return float.Parse(Regex.Match(output, "(?m)^" + path + @" \((-?[\d.]+),").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+		return float.Parse(Regex.Match(output, path + @"\(?(-?[\d.]+),").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	[Fact]
 	public void TheLevelOpensWithThePlayerAtItsStartAndTheHud()
 	{
 		string output = new GameRun { lang = "zh_CN.UTF-8" }.Run(ToLevel1, "objects", "screen");
-		Assert.Contains("\nPeople (0, 0, 0)", output);
+		Assert.StartsWith("People (0, 0, 0)", output);
 		Assert.Contains("\nBigLeaf (4, 0, 3)", output);
 		Assert.DoesNotContain("TurtleHole", output);
 		Assert.Contains("ShiwuBar/Num: 79 / 100", output);
@@ -27,22 +28,25 @@ public class GamePlayTests
 	[Fact]
 	public void TheJoystickMovesThePlayerTheCameraFollowsAndTheEdgeStopsIt()
 	{
-		string output = new GameRun().Run(ToLevel1, "objects", "press Joystick 250 150", "drag Joystick 250 150", "wait 40", "objects");
-		string[] part = output.Split("\nPeople (");
+		string output = new GameRun().Run(ToLevel1, "objects", "press Joystick 250 150", "drag Joystick 250 150", "wait 40", "objects", "screen");
+		string[] part = output.Split("People (");
 		Assert.DoesNotContain("GrassJiaobai (20, 0, -5)", part[1]);
 		Assert.Contains("GrassJiaobai (20, 0, -5)", part[2]);
 		Assert.DoesNotContain("FireGrass (-3, 0, -5)", part[2]);
-		Assert.Equal(29.5f, X(output.Substring(output.LastIndexOf("\nPeople")), "\nPeople"), 1);
-		Assert.True(X(output.Substring(output.LastIndexOf("\nMain Camera")), "\nMain Camera") > 28);
+		Assert.Equal(29.5f, X(part[2], ""), 1);
+		Assert.True(X(part[2], "Main Camera \\(") > 28);
+		Assert.Contains("TiliBar/Num: 1581 / 2400", part[2]);
 	}
 
 	[Fact]
 	public void NightPassesIntoANewDayAndHurtsThePlayerOutside()
 	{
-		// Night with 3 s left: the next day comes; a longer night costs health every 40 s.
-		string day = new GameRun().Prefs("PlayerWeather_1=2,3,1,500").Run(ToLevel1, "screen", "wait 5", "screen");
+		// Night with 3 s left: the next day comes and is saved after it; a longer night costs health every 40 s.
+		GameRun game = new GameRun().Prefs("PlayerWeather_1=2,3,1,500");
+		string day = game.Run(ToLevel1, "screen", "wait 5", "screen", "wait 8");
 		Assert.Contains("Day: Day 1", day.Split("scene GamePlay")[1]);
 		Assert.Contains("Day: Day 2", day.Split("scene GamePlay")[2]);
+		Assert.Contains("PlayerDay_1\ti\t2", File.ReadAllText(Path.Combine(game.dataDir, "PlayerPrefs.txt")));
 		string night = new GameRun().Prefs("PlayerWeather_1=2,100,1,500").Run(ToLevel1, "wait 38", "screen", "wait 4", "screen");
 		Assert.Contains("HealthBar/Num: 100 / 100", night.Split("scene GamePlay")[1]);
 		Assert.Contains("HealthBar/Num: 99 / 100", night.Split("scene GamePlay")[2]);
@@ -51,9 +55,13 @@ public class GamePlayTests
 	[Fact]
 	public void RainStartsWithItsMessageAndHurtsThePlayerOutside()
 	{
-		string output = new GameRun().Prefs("PlayerWeather_1=0,300,1,1").Run(ToLevel1, "wait 2", "screen", "wait 20", "screen");
-		Assert.Contains("LookImage/Image [LookImage/WeatherRain]", output.Split("scene GamePlay")[1]);
-		Assert.Contains("HealthBar/Num: 99 / 100", output.Split("scene GamePlay")[2]);
+		// The seed rolls rain at the first change of weather and dry weather at the next.
+		string output = new GameRun { seed = "7" }.Prefs("PlayerWeather_1=0,300,1,1").Run(ToLevel1, "wait 2", "screen", "wait 20", "screen", "objects Rain", "wait 150", "screen");
+		string[] screens = output.Split("scene GamePlay");
+		Assert.Contains("LookImage/Image [LookImage/WeatherRain]", screens[1]);
+		Assert.Contains("HealthBar/Num: 99 / 100", screens[2]);
+		Assert.Contains("WeatherManager/Rain ", screens[2]);
+		Assert.DoesNotContain("WeatherManager/Rain ", screens[3]);
 	}
 
 	[Fact]
@@ -63,6 +71,9 @@ public class GamePlayTests
 		Assert.Contains("Die/DieText: I died of thirst.", output);
 		Assert.Contains("Die/DieDay: You survived 3 days", output);
 		Assert.Contains("Die/Reload: Reload", output);
+		Assert.Contains("Die/DieText: I starved to death.", new GameRun().Prefs("PlayerHealthInfo_1=0,50,1600,0.5").Run(ToLevel1, "wait 3", "screen"));
+		// Neither hungry nor thirsty: the night outside takes the last health.
+		Assert.Contains("Die/DieText: I died of illness.", new GameRun().Prefs("PlayerHealthInfo_1=50,50,1600,1", "PlayerWeather_1=2,100,1,500").Run(ToLevel1, "wait 41", "screen"));
 	}
 
 	[Fact]
@@ -85,7 +96,10 @@ public class GamePlayTests
 			ToLevel1.Replace("Level1", "Level2"), "objects", "click ExitManager BackMenu", "wait 4",
 			"click Level3 GoToDetail", "click SelectManager StartGame", "wait 4", "objects", "click ExitManager BackMenu", "wait 4",
 			"click Level4 GoToDetail", "click SelectManager StartGame", "wait 4", "objects");
-		string[] levels = output.Split("\nPeople (");
+		string[] levels = output.Split("People (0, 0, 0)");
 		Assert.Equal(4, levels.Length);
+		Assert.Contains("TuziHome (15, 0, -16)", levels[1]);
+		Assert.Contains("PangxieHome (-16, 0, -14)", levels[2]);
+		Assert.Contains("FrogHome (16, 0, -16)", levels[3]);
 	}
 }

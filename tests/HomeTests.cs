@@ -13,9 +13,11 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void SlideshowMovesToTheNextImage()
+	public void SlideshowMovesToTheNextImageBesideTheStandingPlayer()
 	{
-		MatchCollection shown = Regex.Matches(new GameRun().Run("screen", "wait 7", "screen"), @"Slide(\d) ");
+		string output = new GameRun().Run("screen", "wait 7", "screen", "objects People");
+		MatchCollection shown = Regex.Matches(output, @"Slide(\d) ");
+		Assert.Contains("People (0, 0, 0)", output);
 		Assert.Equal(2, shown.Count);
 		Assert.Equal(int.Parse(shown[0].Groups[1].Value) % 3 + 1, int.Parse(shown[1].Groups[1].Value));
 	}

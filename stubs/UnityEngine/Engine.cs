@@ -277,7 +277,7 @@ namespace UnityEngine
 		{
 			if (t.IsArray) return Serialized(t.GetElementType());
 			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Serialized(t.GetGenericArguments()[0]);
-			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || Serializable(t);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || Serializable(t) || (t.IsValueType && t.Assembly == typeof(Engine).Assembly);
 		}
 
 		static bool Serializable(Type t) { return (t.Attributes & TypeAttributes.Serializable) != 0; }
