@@ -54,6 +54,8 @@ public static class GamePlayScene
 		GameObject go = Prefabs.Obj("People", parent, typeof(Rigidbody), typeof(Animator));
 		go.tag = Tags.Player;
 		go.GetComponent<Rigidbody>().isKinematic = false;
+		// The throwing clip lets go of the stone or fork a moment after it starts.
+		go.GetComponent<Animator>().AddEvent(Anim.DoShooting, 0.3f, "ToThrowEnd");
 		CapsuleCollider body = go.AddComponent<CapsuleCollider>();
 		body.center = new Vector3(0, 1, 0);
 		PeoplePlayer p = Add<PeoplePlayer>(go, c => c.ifHomeIndex = home);
@@ -248,8 +250,10 @@ public static class GamePlayScene
 	{
 		ActionManager a = Prefabs.Ui("ActionManager", hud).AddComponent<ActionManager>();
 		a.normalBtns = Prefabs.Ui("NormalBtns", a.transform);
+		// The throw button aims by the press point less its anchoredPosition: it sits at (0, 0) in
+		// its group, which stands at the screen point 1150,150.
+		((RectTransform)a.normalBtns.transform).anchoredPosition = new Vector2(1150, 150);
 		a.throwBtn = Prefabs.Image("ThrowBtn", a.normalBtns.transform, "PlayUI/throwBtn", false).gameObject;
-		Prefabs.Rect(a.throwBtn.GetComponent<Image>()).anchoredPosition = new Vector2(1150, 150);
 		Add<OnShootStayPressed>(a.throwBtn, c => c.moveArrow = Prefabs.Rect(Prefabs.Image("Arrow", a.throwBtn.transform, "PlayUI/throwArrow")));
 		a.huobaBtn = Prefabs.Image("HuobaBtn", a.normalBtns.transform, "PlayUI/huobaBtn", false).gameObject;
 		a.fastPlayBtn = Prefabs.Image("FastPlayBtn", a.normalBtns.transform, "PlayUI/fastPlayBtn").gameObject;

@@ -225,11 +225,13 @@ public static class Prefabs
 	}
 
 	// Water: the trigger its script tells swimmers and thrown things by, and a solid box tagged
-	// Water that water traps are put on.
+	// Water that water traps are put on; a kinematic body, so that the box does not keep the
+	// player out (the stand-in pushes bodies out of solid boxes that have none).
 	static GameObject Water<T>(string name, float x, float z) where T : MonoBehaviour
 	{
-		GameObject go = Thing(name, null, "Place/" + name, typeof(BaseStayWupi), typeof(T));
+		GameObject go = Thing(name, null, "Place/" + name, typeof(BaseStayWupi), typeof(T), typeof(Rigidbody));
 		go.tag = Tags.Water;
+		go.GetComponent<Rigidbody>().isKinematic = true;
 		Box(go, x, z);
 		Box(go, x, z, false);
 		return go;

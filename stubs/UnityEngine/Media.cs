@@ -2,6 +2,7 @@
 // state only. Nothing is drawn or heard; sprites and clips are blank placeholders named by their
 // Resources path.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -77,10 +78,29 @@ namespace UnityEngine
 	public sealed class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		readonly Dictionary<string, (float time, string method)> events = new Dictionary<string, (float, string)>();
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
 		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
+
+		public void SetBool(string name, bool value)
+		{
+			bool was = GetBool(name);
+			parameters[name] = value;
+			if (value && !was && events.TryGetValue(name, out var e)) gameObject.GetComponent<MonoBehaviour>().StartCoroutine(Fire(name, e.time, e.method));
+		}
+
+		// For the start code: the clip that the bool parameter starts has an animation event that
+		// calls the method on the object's scripts after that time, if the parameter is still on.
+		public void AddEvent(string parameter, float time, string method) { events[parameter] = (time, method); }
+
+		IEnumerator Fire(string name, float time, string method)
+		{
+			yield return new WaitForSeconds(time);
+			if (GetBool(name))
+				foreach (Component c in gameObject.components.ToArray())
+					if (c is MonoBehaviour m) Engine.Send(m, method);
+		}
 	}
 
 	public sealed class AudioSource : Behaviour

@@ -1,7 +1,8 @@
 // Stand-in for Unity's 3D physics, plain: colliders are world boxes (their size times the scale,
 // rotation ignored); each step finds the overlapping pairs where one side has a Rigidbody and sends
-// the trigger and collision messages; impulses move non-kinematic bodies, and a solid box without a
-// body pushes a non-kinematic body back out on the ground plane; rays hit the nearest box.
+// the trigger and collision messages; impulses move non-kinematic bodies until friction stops them,
+// and a solid box without a body pushes a non-kinematic body back out on the ground plane; rays hit
+// the nearest box.
 using System;
 using System.Collections.Generic;
 
@@ -100,8 +101,12 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			foreach (GameObject go in Engine.ActiveObjects())
-				if (go.GetComponent<Rigidbody>() is Rigidbody r && !r.isKinematic && (r.velocity.x != 0 || r.velocity.y != 0 || r.velocity.z != 0))
-					go.transform.position = go.transform.position + r.velocity * Engine.FrameTime;
+				if (go.GetComponent<Rigidbody>() is Rigidbody r && (r.velocity.x != 0 || r.velocity.y != 0 || r.velocity.z != 0))
+				{
+					if (!r.isKinematic) go.transform.position = go.transform.position + r.velocity * Engine.FrameTime;
+					// Friction with the ground halves a body's speed each step: a push slides it a little way.
+					r.velocity = r.velocity * 0.5f;
+				}
 			List<Collider> all = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
