@@ -60,6 +60,8 @@ public class TrainManager : MonoBehaviour {
 	}
 
 	void Start() {
+		// 训练场开局带一把石刀，第15步处理青蛙要用
+		ToolDefaultManager.instance.SetKnifeEnable();
 		trainStart = 1;
 		StartStep();
 	}

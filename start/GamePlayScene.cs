@@ -134,7 +134,7 @@ public static class GamePlayScene
 	}
 
 	// The main camera looks straight down at the ground, so the screen shows x to the right and z up.
-	static void BuildCamera(PeoplePlayer player)
+	public static void BuildCamera(PeoplePlayer player)
 	{
 		GameObject go = Prefabs.Obj("Main Camera", null, typeof(Camera));
 		go.tag = "MainCamera";
@@ -151,7 +151,7 @@ public static class GamePlayScene
 		ground.size = new Vector3(2000, 1, 2000);
 	}
 
-	static Transform BuildCanvas(PeoplePlayer player)
+	public static Transform BuildCanvas(PeoplePlayer player)
 	{
 		Transform canvas = Prefabs.Ui("Canvas", null).transform;
 		Transform hud = Prefabs.Ui("Hud", canvas).transform;
@@ -499,7 +499,7 @@ public static class GamePlayScene
 	}
 
 	// A script added with its fields set (nothing wakes while the scene or a prefab is being built).
-	static T Add<T>(GameObject go, Action<T> set) where T : Component
+	public static T Add<T>(GameObject go, Action<T> set) where T : Component
 	{
 		T c = go.AddComponent<T>();
 		set(c);

@@ -133,7 +133,7 @@ public static class Prefabs
 
 	// Map objects by type code (PlaceConstants): 1-16 by the code, 100 + (int)Wuping the object
 	// that gives that item, 250 + (int)Animals an animal's home.
-	static GameObject Place(float type)
+	public static GameObject Place(float type)
 	{
 		switch ((int)type)
 		{

@@ -23,6 +23,7 @@ public class Program
 		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
 		Engine.RegisterScene("Loading", LoadingScene.Build);
 		Engine.RegisterScene("GamePlay", GamePlayScene.Build);
+		Engine.RegisterScene("TrainPlay", TrainPlayScene.Build);
 		Prefabs.Register();
 		int layer = 8;
 		foreach (FieldInfo f in typeof(Layers).GetFields())

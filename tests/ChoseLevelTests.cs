@@ -64,9 +64,9 @@ public class ChoseLevelTests
 		Assert.Contains("Ditu [DituUI/ditu1]", output);
 		Assert.Matches("Tip: [^A-Za-z]+\n", output);
 		Assert.Contains("scene GamePlay", output);
-		string training = new GameRun().Run(ToLevels, "click Level0 GoToDetail", "screen", "wait 3");
+		string training = new GameRun().Run(ToLevels, "click Level0 GoToDetail", "screen", "wait 3", "screen");
 		Assert.Contains("SceneTitle: Foraging", training);
-		Assert.Contains("no such scene: TrainPlay", training);
+		Assert.Contains("scene TrainPlay", training);
 	}
 
 	[Fact]
