@@ -14,7 +14,7 @@ public class PeoplePlayer : MonoBehaviour
     public bool isTalking, moveDrop;
     private bool readyShoot;
     public bool intoWater;
-    private int inWaterType; // 0没 1海上  2水里
+    private int inWaterType; // 0河里(WaterEnter) 1海上(SeaEnter) 2沼泽(ZaozeEnter)
     public bool isLookWuping, isLookBaoxiang;
     public SpriteRenderer shadow;
     public SpriteRenderer[] buttomLegs; // 对脚板上色
@@ -405,7 +405,7 @@ public class PeoplePlayer : MonoBehaviour
         // 在不同的水里 装不同的水
         if (inWaterType == 2)
         {
-            // 在河里
+            // 在沼泽里
             if (Constants.boxDirtyMap.ContainsKey(lastKillThing))
             {
                 // 移除空的
@@ -429,7 +429,7 @@ public class PeoplePlayer : MonoBehaviour
         }
         else
         {
-            // 干净的水盒子
+            // 在河里 干净的水盒子
             if (Constants.boxMap.ContainsKey(lastKillThing))
             {
                 // 移除空的

@@ -474,7 +474,7 @@ public static class GamePlayScene
 				c.typeIcon = Prefabs.Image("Type", item.transform, null);
 				c.icon = Prefabs.Image("Icon", item.transform, null);
 				c.numText = Prefabs.Text("Num", item.transform);
-				c.loseAlarmIcon = Prefabs.Image("LoseAlarm", item.transform, "PlayUI/loseAlarm");
+				c.loseAlarmIcon = Prefabs.Image("LoseAlarm", Prefabs.Ui("LookAdBtn", item.transform).transform, "PlayUI/loseAlarm");
 			});
 		}
 
@@ -533,12 +533,13 @@ public static class GamePlayScene
 		return r;
 	}
 
-	// A button in the world: a box on the Button layer that PlayerBeHidden's ray finds by name.
+	// A button in the world: a box on the Button layer that PlayerBeHidden's ray finds by name,
+	// below the camera that follows 1 unit above the player.
 	public static GameObject WorldButton(string name, Transform parent, float x, bool active = true)
 	{
 		GameObject b = Prefabs.Obj(name, parent, typeof(BoxCollider));
 		b.layer = LayerMask.NameToLayer(Layers.Button);
-		b.transform.localPosition = new Vector3(x, 2, 1.5f);
+		b.transform.localPosition = new Vector3(x, 0.5f, 1.5f);
 		b.GetComponent<BoxCollider>().size = new Vector3(0.9f, 0.2f, 0.9f);
 		b.SetActive(active);
 		return b;

@@ -224,14 +224,17 @@ public static class Prefabs
 		return f;
 	}
 
-	// Water: the trigger its script tells swimmers and thrown things by, and a solid box tagged
-	// Water that water traps are put on.
+	// Water: the trigger its script tells swimmers and thrown things by, and a solid bottom tagged
+	// Water that water traps are put on (on the Water layer, which the player walks through).
 	static GameObject Water<T>(string name, float x, float z) where T : MonoBehaviour
 	{
 		GameObject go = Thing(name, null, "Place/" + name, typeof(BaseStayWupi), typeof(T));
 		go.tag = Tags.Water;
 		Box(go, x, z);
-		Box(go, x, z, false);
+		GameObject bottom = Obj("Bottom", go.transform);
+		bottom.tag = Tags.Water;
+		bottom.layer = LayerMask.NameToLayer(Layers.Water);
+		Box(bottom, x, z, false);
 		return go;
 	}
 

@@ -27,6 +27,8 @@ public class Program
 		int layer = 8;
 		foreach (FieldInfo f in typeof(Layers).GetFields())
 			if (LayerMask.NameToLayer((string)f.GetValue(null)) < 0) LayerMask.Register((string)f.GetValue(null), layer++);
+		// Water's solid bottom, which water traps are put on, does not stop the swimmer.
+		Physics.IgnoreLayerCollision(LayerMask.NameToLayer(Layers.Water), 0);
 		Engine.LoadScene("Home");
 		while (Engine.sceneFrames == 0) Engine.Frame();
 	}

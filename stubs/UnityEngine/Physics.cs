@@ -87,6 +87,14 @@ namespace UnityEngine
 	public class Physics
 	{
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		// The project's layer collision matrix: pairs of layers that never meet.
+		static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+		public static void IgnoreLayerCollision(int layer1, int layer2)
+		{
+			ignored.Add((layer1, layer2));
+			ignored.Add((layer2, layer1));
+		}
 
 		static List<Collider> Colliders()
 		{
@@ -112,7 +120,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					Rigidbody rb = b.attachedRigidbody;
-					if (a.gameObject == b.gameObject || (ra == null && rb == null) || ra == rb) continue;
+					if (a.gameObject == b.gameObject || (ra == null && rb == null) || ra == rb || ignored.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
 					b.Bounds(out Vector3 bmin, out Vector3 bmax);
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
 					now.Add((a, b));
