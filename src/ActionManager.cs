@@ -60,7 +60,7 @@ public class ActionManager : MonoBehaviour
 	}
 
 	/**
-	 * 在营地里体力太多睡不着，可以快进到白天（按钮点击是 DayManager 的快进）
+	 * 在营地里体力太多睡不着，可以看广告快进到白天（按钮点击是 LookAdTipManager.OpenNightToDayTip）
 	 **/
 	public void ShowFastPlayBtn()
 	{

@@ -1,9 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /// <summary>
-/// "看广告换任务 / 看广告查看物品在哪里" 的确认框。游戏里没有广告接口，
-/// 所以看广告只会提示暂时没有广告，不给任何东西。打开期间 tipOpen 为 true（PlayerBeHidden 据此挡住场景点击）。
+/// 看广告得奖励的确认框（LookAdType）：新任务、换任务、查看物品在哪里、快进到白天、购买地图。
+/// 广告看完（RewardedAds）才给这一类的奖励，没看完提示暂时没有广告。打开期间 tipOpen 为 true（PlayerBeHidden 据此挡住场景点击）。
 /// </summary>
 public class LookAdTipManager : MonoBehaviour {
 
@@ -16,6 +17,10 @@ public class LookAdTipManager : MonoBehaviour {
 	//查看物品时的物品图标
 	public Image wpImage;
 
+	private LookAdType adType;
+	private int taskId;
+	private Wuping findWp;
+
 	void Awake () {
 		if (instance == null) {
 			instance = this;
@@ -27,17 +32,41 @@ public class LookAdTipManager : MonoBehaviour {
 	 *看广告更换任务
 	 **/
 	public void OpenChangeTaskTip (int taskId) {
-		OpenTip (LangUtil.GetValue (LangKey.SwitchAd), null);
+		this.taskId = taskId;
+		OpenTip (LookAdType.ChangeTask, LangUtil.GetValue (LangKey.SwitchAd), null);
+	}
+
+	/**
+	 *看广告获得新任务（任务有空位时）
+	 **/
+	public void OpenNewTaskTip () {
+		OpenTip (LookAdType.NewTask, LangUtil.GetValue (LangKey.GiveNewAd), null);
+	}
+
+	/**
+	 *看广告快进到白天（快进按钮）
+	 **/
+	public void OpenNightToDayTip () {
+		OpenTip (LookAdType.NightToDay, LangUtil.GetValue (LangKey.NightToDay), null);
+	}
+
+	/**
+	 *看广告获得地图（地图面板的锁）
+	 **/
+	public void OpenBuyDituTip () {
+		OpenTip (LookAdType.BuyDituMap, LangUtil.GetValue (LangKey.BuyDituMap), null);
 	}
 
 	/**
 	 *看广告查看物品在哪里
 	 **/
 	public void OpenWupingWhereTip (Wuping wp) {
-		OpenTip (LangUtil.GetValue (LangKey.LookWhereIsWuping) + "『" + BuildUtil.GetWupingName (wp) + "』", BuildUtil.GetWupingSprite (wp));
+		findWp = wp;
+		OpenTip (LookAdType.LookWupingWhere, LangUtil.GetValue (LangKey.LookWhereIsWuping) + "『" + BuildUtil.GetWupingName (wp) + "』", BuildUtil.GetWupingSprite (wp));
 	}
 
-	private void OpenTip (string msg, Sprite sp) {
+	private void OpenTip (LookAdType type, string msg, Sprite sp) {
+		adType = type;
 		tipText.text = msg;
 		wpImage.sprite = sp;
 		wpImage.gameObject.SetActive (sp != null);
@@ -47,12 +76,33 @@ public class LookAdTipManager : MonoBehaviour {
 	}
 
 	/**
-	 *看广告按钮：没有广告可看，关闭并提示，不给奖励
+	 *看广告按钮：看完给这一类的奖励，没看完提示暂时没有广告
 	 **/
 	public void LookAd () {
 		PeoplePlayer.instance.peopleSound.PlayBtnClickBoard ();
 		HideTip ();
-		GMManager.instance.ShowText (LangUtil.GetValue (LangKey.AdsIsGone), 2f);
+		RewardedAds.Show (adType.ToString (), GiveReward);
+	}
+
+	private void GiveReward (bool finished) {
+		if (!finished) {
+			GMManager.instance.ShowText (LangUtil.GetValue (LangKey.AdsIsGone), 2f);
+		} else if (LookAdType.NewTask.Equals (adType)) {
+			TaskManager.instance.AddNewTask ();
+		} else if (LookAdType.ChangeTask.Equals (adType)) {
+			TaskManager.instance.ChangeTask (taskId);
+		} else if (LookAdType.LookWupingWhere.Equals (adType)) {
+			// 最近的几处在小地图上闪烁标出（30秒后消失）
+			Dictionary<string, Vector3> places = SqliteUtil.ListMyFindThings (PlaceConstants.couldFindWuping [findWp], PeoplePlayer.instance.transform.position);
+			foreach (KeyValuePair<string, Vector3> p in places) {
+				MapManager.instance.BuildNewItemShowIcon (p.Key, p.Value, 2, BuildUtil.GetWupingSprite (findWp));
+			}
+		} else if (LookAdType.NightToDay.Equals (adType)) {
+			DayManager.instance.FastPlayToDay ();
+		} else {
+			PrefsUtil.LockedDituStatus (GameData.gameLevel);
+			MapManager.instance.OpenDitu ();
+		}
 	}
 
 	/**

@@ -88,7 +88,7 @@ public class TaskManager : MonoBehaviour {
 	}
 
 	/**
-	 * 更换任务 id为任务的位置（TaskBigItem.ChangeTaskNow → LookAdTipManager确认后调用）
+	 * 更换任务 id为任务的位置（TaskBigItem.ChangeTaskNow → LookAdTipManager看完广告后调用）
 	 * The old task stays in the list while the new one is drawn, so the new one differs from it.
 	 **/
 	public void ChangeTask (int id)

@@ -385,6 +385,8 @@ public static class GamePlayScene
 		tasks.taskBoard = board.gameObject;
 		Transform small = Prefabs.Ui("Tasks", hud).transform;
 		tasks.newTaskTimeText = Prefabs.Text("NewTaskTime", small);
+		// Shown with the timer while a slot is free: LookAdTipManager.OpenNewTaskTip.
+		Label(tasks.newTaskTimeText.transform, LangKey.GiveNewAd, "NewTaskBtn");
 		tasks.bigItems = new TaskBigItem[3];
 		tasks.smallItems = new TaskSmallItem[3];
 		for (int i = 0; i < 3; i++)
@@ -439,8 +441,8 @@ public static class GamePlayScene
 		map.myPosIcon = Prefabs.Rect(Prefabs.Image("MyPos", small, "PlayUI/myPos"));
 		map.dituObj = ditu.gameObject;
 		map.dituImage = Prefabs.Image("DituImage", ditu, null, false);
-		map.dituLockObj = Prefabs.Image("DituLock", ditu, "PlayUI/dituLock", false).gameObject;
-		Prefabs.Lang(LangKey.BuyDituMap, map.dituLockObj.transform);
+		// The lock is the BuyDituMap ad button: LookAdTipManager.OpenBuyDituTip.
+		map.dituLockObj = Label(ditu, LangKey.BuyDituMap, "DituLock", "PlayUI/dituLock");
 		map.findGrid = Prefabs.Ui("FindGrid", ditu).transform;
 	}
 
