@@ -114,15 +114,24 @@ public class ExitManager : MonoBehaviour {
 
 	IEnumerator LazyQuit () {
 		yield return new WaitForSeconds (2f);
+		while (PlaceManager.save.IsAlive) {
+			yield return null;
+		}
 		GameData.toGamePlay = false;
 		SceneManager.LoadScene ("Loading");
 	}
 
 	/**
-	 *体能（食物、水、体力、健康）任何一项耗尽时不能保存
+	 *体能（食物、水、体力、健康）任何一项处于危险值（低于上限的dangerRate）时不能保存
 	 **/
 	private bool CanSave () {
 		HealthManager h = HealthManager.instance;
-		return h.myShiwuNum > 0 && h.myWaterNum > 0 && h.myTiliNum > 0 && h.myHealthNum > 0;
+		float[] nums = { h.myShiwuNum, h.myWaterNum, h.myTiliNum, h.myHealthNum };
+		for (int i = 0; i < nums.Length; i++) {
+			if (nums[i] < h.maxNums[i] * h.dangerRate) {
+				return false;
+			}
+		}
+		return true;
 	}
 }

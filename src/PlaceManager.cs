@@ -38,6 +38,8 @@ public class PlaceManager : MonoBehaviour {
 	public List<Vector3> awayFromTrapVe3=new List<Vector3>();
 	private bool inSaveCleaning;
 	public SqliteUtil sqlUtil;
+	// The save still writing, across scenes: the next save and the way out wait for it.
+	public static Thread save;
 	private void Awake(){
 		// Only the first instance becomes the shared instance.
 		if (instance == null)
@@ -537,7 +539,10 @@ public class PlaceManager : MonoBehaviour {
 			}
 		}
 		// Tasks, personal data and placed objects are gathered on the main thread before the
-		// background save starts.
+		// background save starts, once the previous save has finished with its lists.
+		if (save != null) {
+			save.Join ();
+		}
 		needSavetasks.Clear ();
 		needSavetasks=TaskManager.instance.SaveTasksAndChangeUI ();
 		SaveMyPersonalData ();
@@ -549,7 +554,7 @@ public class PlaceManager : MonoBehaviour {
 			}
 		}
 		// The database write runs on a background thread so the frame is not blocked.
-		Thread save=new Thread(new ThreadStart(SyncSaveAllData));
+		save=new Thread(new ThreadStart(SyncSaveAllData));
 		save.IsBackground = true;
 		save.Start ();
 	}

@@ -19,6 +19,9 @@ public class Program
 
 	public static void Start()
 	{
+		// The scripts write and read saved numbers in the current culture (SqliteUtil's SQL,
+		// PlaceManager's PlayerPrefs), which must keep a decimal point: LANG only names the language.
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Engine.RegisterScene("Home", HomeScene.Build);
 		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
 		Engine.RegisterScene("Loading", LoadingScene.Build);
@@ -76,11 +79,15 @@ public class Program
 
 	static string Path(Transform t) { return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name; }
 
-	// An active object named so, or whose path ends so.
+	// An active object named so, or whose path ends so, else one holding a script of that class
+	// (DayManager on the Main Camera).
 	static GameObject Object(string name)
 	{
 		foreach (GameObject go in Engine.ActiveObjects())
 			if (go.name == name || Path(go.transform).EndsWith("/" + name)) return go;
+		Type type = typeof(Program).Assembly.GetType(name);
+		foreach (GameObject go in Engine.ActiveObjects())
+			if (type != null && go.GetComponent(type) != null) return go;
 		throw new ArgumentException("no active object " + name);
 	}
 

@@ -37,7 +37,7 @@ public class GameRun
 		};
 		start.Environment["GAME_DATA_DIR"] = dataDir;
 		start.Environment["LANG"] = lang;
-		start.Environment["LC_ALL"] = "";
+		start.Environment.Remove("LC_ALL");
 		start.Environment["WWW_HOST_MAP"] = hostMap;
 		if (platform != null) start.Environment["GAME_PLATFORM"] = platform;
 		start.Environment["GAME_RANDOM_SEED"] = seed;
