@@ -114,9 +114,6 @@ public class ExitManager : MonoBehaviour {
 
 	IEnumerator LazyQuit () {
 		yield return new WaitForSeconds (2f);
-		while (PlaceManager.save.IsAlive) {
-			yield return null;
-		}
 		GameData.toGamePlay = false;
 		SceneManager.LoadScene ("Loading");
 	}

@@ -38,7 +38,7 @@ public class PlaceManager : MonoBehaviour {
 	public List<Vector3> awayFromTrapVe3=new List<Vector3>();
 	private bool inSaveCleaning;
 	public SqliteUtil sqlUtil;
-	// The save still writing, across scenes: the next save and the way out wait for it.
+	// The save still writing, across scenes: the next save and other uses of the database wait for it.
 	public static Thread save;
 	private void Awake(){
 		// Only the first instance becomes the shared instance.

@@ -79,15 +79,11 @@ public class Program
 
 	static string Path(Transform t) { return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name; }
 
-	// An active object named so, or whose path ends so, else one holding a script of that class
-	// (DayManager on the Main Camera).
+	// An active object named so, or whose path ends so.
 	static GameObject Object(string name)
 	{
 		foreach (GameObject go in Engine.ActiveObjects())
 			if (go.name == name || Path(go.transform).EndsWith("/" + name)) return go;
-		Type type = typeof(Program).Assembly.GetType(name);
-		foreach (GameObject go in Engine.ActiveObjects())
-			if (type != null && go.GetComponent(type) != null) return go;
 		throw new ArgumentException("no active object " + name);
 	}
 

@@ -142,9 +142,9 @@ public class SaveLoadTests
 	[Fact]
 	public void AfterDeathReloadGoesBackToTheLastSaveAndGiveUpResetsTheLevel()
 	{
-		// A night in the camp with too much stamina to sleep: playing fast to the day starves the player.
+		// A night in the camp with too much stamina to sleep: the fast-play button's ad skips to the day, which starves the player.
 		GameRun game = new GameRun().Prefs("PlayerHandThings_1=BigLeaf:18,Tengtiao:4,FireWood:3", "PlayerHealthInfo_1=25,25,1800,25", "PlayerWeather_1=2,300,1,500");
-		string die = "wait 1\nclick DayManager FastPlayToDay\nwait 1";
+		string die = "wait 1\nclick LookAdTipManager OpenNightToDayTip\nclick LookAdTipManager LookAd\nwait 1";
 		string[] screens = game.Run(ToLevel1, ToTree, Build(1), IntoCamp, "click ExitManager SaveGame", "tap 464 468", die, "screen",
 			"click HealthManager ReloadGame", "wait 5", "screen", "objects GreenHouse", "tap 492 468", die, "click HealthManager GiveUpGame", Reenter, "screen", "objects").Split("scene ");
 		Assert.Contains("Die/DieText: I starved to death.", screens[1]);
