@@ -47,6 +47,11 @@ public class SqliteUtil
      * 初始化DB连接
      */
 	private static void InitDbAccess() {
+		// Elsewhere than on the save thread, the save still writing finishes first: it closes the
+		// one connection when it is done.
+		if(PlaceManager.save != null && PlaceManager.save != System.Threading.Thread.CurrentThread) {
+			PlaceManager.save.Join();
+		}
 		if(db == null) {
 			db = new DbAccess(GetConnStr("marooned_with_ed"));
 		}
