@@ -19,6 +19,9 @@ public class Program
 
 	public static void Start()
 	{
+		// The scripts write and read saved numbers in the current culture (SqliteUtil's SQL,
+		// PlaceManager's PlayerPrefs), which must keep a decimal point: LANG only names the language.
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Engine.RegisterScene("Home", HomeScene.Build);
 		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
 		Engine.RegisterScene("Loading", LoadingScene.Build);
@@ -28,6 +31,8 @@ public class Program
 		int layer = 8;
 		foreach (FieldInfo f in typeof(Layers).GetFields())
 			if (LayerMask.NameToLayer((string)f.GetValue(null)) < 0) LayerMask.Register((string)f.GetValue(null), layer++);
+		// Water's solid bottom, which water traps are put on, does not stop the swimmer.
+		Physics.IgnoreLayerCollision(LayerMask.NameToLayer(Layers.Water), 0);
 		Engine.LoadScene("Home");
 		while (Engine.sceneFrames == 0) Engine.Frame();
 	}
