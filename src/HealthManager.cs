@@ -139,13 +139,13 @@ public class HealthManager : MonoBehaviour {
 	}
 
 	/**
-	 * 要加的食物或者水分还没满才能吃
+	 * 要加的食物或者水分还放得下才能吃（食物和水分每帧都在减少，所以不能只比较是否已满）
 	 **/
 	public bool CanEat(float shiwu, float water){
-		if (shiwu > 0 && myShiwuNum + addLefts[0] < maxNums[0]) {
+		if (shiwu > 0 && myShiwuNum + addLefts[0] + shiwu <= maxNums[0]) {
 			return true;
 		}
-		if (water > 0 && myWaterNum + addLefts[1] < maxNums[1]) {
+		if (water > 0 && myWaterNum + addLefts[1] + water <= maxNums[1]) {
 			return true;
 		}
 		return false;

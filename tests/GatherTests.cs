@@ -196,7 +196,7 @@ public class GatherTests
 	}
 
 	[Fact]
-	public void TooFewMaterialsAFullBagAndTheWrongToolAreEachToldAndChangeNothing()
+	public void TooFewMaterialsAFullBagAFullPlayerAndTheWrongToolAreEachToldAndChangeNothing()
 	{
 		string few = new GameRun().Prefs(Fire.Replace("FireWood:6", "FireWood:2")).Run(ToLevel1, BuildFire[0], BuildFire[1], BuildFire[2], "wait 0.5", "screen", "objects Fire");
 		Assert.Contains("Detail/Cailiao4/Num: 2 / 4", few);
@@ -209,6 +209,10 @@ public class GatherTests
 		string full = new GameRun().Prefs("PlayerHandThings_1=Tengtiao:29").Run(Commands(ToBigLeaf, "wait 0.3", "screen"));
 		Assert.Contains("LookImage/Image [LookImage/PackageFull]", full);
 		Assert.Contains("BagBtn/BagNum: 29 / 30", full);
+
+		string fed = new GameRun().Prefs("PlayerHandThings_1=GrassJiaobai:1", "PlayerHealthInfo_1=98,99,1600,90").Run(ToLevel1, Bag, Select, "click HandWupingManager GoToEat", "wait 1", "screen");
+		Assert.Contains("LookText/Text: I'm full now.", fed);
+		Assert.Contains("BagBtn/BagNum: 1 / 30", fed);
 
 		string[] ax = new GameRun().Prefs("PlayerTool_1=ToolAx:100").Run(ToShupi).Split("scene GamePlay");
 		Assert.Contains("LookImage/Image [LookImage/NeedStoneKnife]", ax[1]);
