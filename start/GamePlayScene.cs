@@ -136,7 +136,7 @@ public static class GamePlayScene
 	}
 
 	// The main camera looks straight down at the ground, so the screen shows x to the right and z up.
-	static void BuildCamera(PeoplePlayer player)
+	public static void BuildCamera(PeoplePlayer player)
 	{
 		GameObject go = Prefabs.Obj("Main Camera", null, typeof(Camera));
 		go.tag = "MainCamera";
@@ -153,7 +153,7 @@ public static class GamePlayScene
 		ground.size = new Vector3(2000, 1, 2000);
 	}
 
-	static Transform BuildCanvas(PeoplePlayer player)
+	public static Transform BuildCanvas(PeoplePlayer player)
 	{
 		Transform canvas = Prefabs.Ui("Canvas", null).transform;
 		Transform hud = Prefabs.Ui("Hud", canvas).transform;
@@ -389,6 +389,8 @@ public static class GamePlayScene
 		tasks.taskBoard = board.gameObject;
 		Transform small = Prefabs.Ui("Tasks", hud).transform;
 		tasks.newTaskTimeText = Prefabs.Text("NewTaskTime", small);
+		// Shown with the timer while a slot is free: LookAdTipManager.OpenNewTaskTip.
+		Label(tasks.newTaskTimeText.transform, LangKey.GiveNewAd, "NewTaskBtn");
 		tasks.bigItems = new TaskBigItem[3];
 		tasks.smallItems = new TaskSmallItem[3];
 		for (int i = 0; i < 3; i++)
@@ -443,8 +445,8 @@ public static class GamePlayScene
 		map.myPosIcon = Prefabs.Rect(Prefabs.Image("MyPos", small, "PlayUI/myPos"));
 		map.dituObj = ditu.gameObject;
 		map.dituImage = Prefabs.Image("DituImage", ditu, null, false);
-		map.dituLockObj = Prefabs.Image("DituLock", ditu, "PlayUI/dituLock", false).gameObject;
-		Prefabs.Lang(LangKey.BuyDituMap, map.dituLockObj.transform);
+		// The lock is the BuyDituMap ad button: LookAdTipManager.OpenBuyDituTip.
+		map.dituLockObj = Label(ditu, LangKey.BuyDituMap, "DituLock", "PlayUI/dituLock");
 		map.findGrid = Prefabs.Ui("FindGrid", ditu).transform;
 	}
 
@@ -478,7 +480,7 @@ public static class GamePlayScene
 				c.typeIcon = Prefabs.Image("Type", item.transform, null);
 				c.icon = Prefabs.Image("Icon", item.transform, null);
 				c.numText = Prefabs.Text("Num", item.transform);
-				c.loseAlarmIcon = Prefabs.Image("LoseAlarm", item.transform, "PlayUI/loseAlarm");
+				c.loseAlarmIcon = Prefabs.Image("LoseAlarm", Prefabs.Ui("LookAdBtn", item.transform).transform, "PlayUI/loseAlarm");
 			});
 		}
 
@@ -503,7 +505,7 @@ public static class GamePlayScene
 	}
 
 	// A script added with its fields set (nothing wakes while the scene or a prefab is being built).
-	static T Add<T>(GameObject go, Action<T> set) where T : Component
+	public static T Add<T>(GameObject go, Action<T> set) where T : Component
 	{
 		T c = go.AddComponent<T>();
 		set(c);
@@ -537,12 +539,13 @@ public static class GamePlayScene
 		return r;
 	}
 
-	// A button in the world: a box on the Button layer that PlayerBeHidden's ray finds by name.
+	// A button in the world: a box on the Button layer that PlayerBeHidden's ray finds by name,
+	// below the camera that follows 1 unit above the player.
 	public static GameObject WorldButton(string name, Transform parent, float x, bool active = true)
 	{
 		GameObject b = Prefabs.Obj(name, parent, typeof(BoxCollider));
 		b.layer = LayerMask.NameToLayer(Layers.Button);
-		b.transform.localPosition = new Vector3(x, 2, 1.5f);
+		b.transform.localPosition = new Vector3(x, 0.5f, 1.5f);
 		b.GetComponent<BoxCollider>().size = new Vector3(0.9f, 0.2f, 0.9f);
 		b.SetActive(active);
 		return b;

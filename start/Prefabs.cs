@@ -133,7 +133,7 @@ public static class Prefabs
 
 	// Map objects by type code (PlaceConstants): 1-16 by the code, 100 + (int)Wuping the object
 	// that gives that item, 250 + (int)Animals an animal's home.
-	static GameObject Place(float type)
+	public static GameObject Place(float type)
 	{
 		switch ((int)type)
 		{
@@ -224,16 +224,17 @@ public static class Prefabs
 		return f;
 	}
 
-	// Water: the trigger its script tells swimmers and thrown things by, and a solid box tagged
-	// Water that water traps are put on; a kinematic body, so that the box does not keep the
-	// player out (the stand-in pushes bodies out of solid boxes that have none).
+	// Water: the trigger its script tells swimmers and thrown things by, and a solid bottom tagged
+	// Water that water traps are put on (on the Water layer, which the player walks through).
 	static GameObject Water<T>(string name, float x, float z) where T : MonoBehaviour
 	{
-		GameObject go = Thing(name, null, "Place/" + name, typeof(BaseStayWupi), typeof(T), typeof(Rigidbody));
+		GameObject go = Thing(name, null, "Place/" + name, typeof(BaseStayWupi), typeof(T));
 		go.tag = Tags.Water;
-		go.GetComponent<Rigidbody>().isKinematic = true;
 		Box(go, x, z);
-		Box(go, x, z, false);
+		GameObject bottom = Obj("Bottom", go.transform);
+		bottom.tag = Tags.Water;
+		bottom.layer = LayerMask.NameToLayer(Layers.Water);
+		Box(bottom, x, z, false);
 		return go;
 	}
 

@@ -19,14 +19,22 @@ public class Program
 
 	public static void Start()
 	{
+		// The scripts write and read saved numbers in the current culture (SqliteUtil's SQL,
+		// PlaceManager's PlayerPrefs), which must keep a decimal point: LANG only names the language.
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Engine.RegisterScene("Home", HomeScene.Build);
 		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
 		Engine.RegisterScene("Loading", LoadingScene.Build);
 		Engine.RegisterScene("GamePlay", GamePlayScene.Build);
+		Engine.RegisterScene("TrainPlay", TrainPlayScene.Build);
 		Prefabs.Register();
 		int layer = 8;
 		foreach (FieldInfo f in typeof(Layers).GetFields())
 			if (LayerMask.NameToLayer((string)f.GetValue(null)) < 0) LayerMask.Register((string)f.GetValue(null), layer++);
+		// Water's solid bottom, which water traps are put on, does not stop the swimmer (nor the
+		// water button he carries).
+		Physics.IgnoreLayerCollision(LayerMask.NameToLayer(Layers.Water), 0);
+		Physics.IgnoreLayerCollision(LayerMask.NameToLayer(Layers.Water), LayerMask.NameToLayer(Layers.Button));
 		Engine.LoadScene("Home");
 		while (Engine.sceneFrames == 0) Engine.Frame();
 	}
