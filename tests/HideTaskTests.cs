@@ -1,3 +1,5 @@
+using System.IO;
+using Mono.Data.Sqlite;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -178,10 +180,10 @@ public class HideTaskTests
 	}
 
 	[Fact]
-	public void TouchingACrayfishStartsTheCountWhichGourdsOpenedRaise()
+	public void TouchingACrayfishStartsTheCountWhichGourdsOpenedRaiseToTheEnd()
 	{
 		// The seed puts the crayfish out in the swamp.
-		GameRun game = new GameRun { seed = "3" }.Prefs("level_status_4=0", "PlayerInfo_4=4,0,-14", "PlayerHandThings_4=BigShuihulu:3");
+		GameRun game = new GameRun { seed = "3" }.Prefs("level_status_4=0", "PlayerInfo_4=4,0,-14", "PlayerHandThings_4=BigShuihulu:4");
 		string output = game.Run(Commands(ToLevel(4), Walk(0, -100, 9), "wait 1", "screen",
 			"click HandWupingManager ShowHandThingList false", "click HandWupingItem SelectThis",
 			"click HandWupingManager GoToOpen", "wait 2.5", "click HandWupingManager GoToOpen", "wait 2.5", "click HandWupingManager GoToOpen", "wait 2.5", "screen", Save));
@@ -190,6 +192,18 @@ public class HideTaskTests
 		Assert.Contains("HandWupingItem/Name: Raw Crayfish", screens[2]);
 		Assert.Contains("HideTaskSmallItem/Text: Capture the No.2 crayfish", screens[2]);
 		Assert.Contains("HideTaskSmallItem/Text: Capture the No.2 crayfish", game.Run(ToLevel(4), "screen"));
+		// A hundred crayfish later (set in the save), the last gourd's crayfish ends the task.
+		using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(game.dataDir, "marooned_with_ed.db")))
+		{
+			db.Open();
+			SqliteCommand update = db.CreateCommand();
+			update.CommandText = "UPDATE marooned_hide_task_save SET \"end\" = 100 WHERE taskKey = 'Catch100Longxia'";
+			update.ExecuteNonQuery();
+		}
+		string last = game.Run(ToLevel(4), "screen", "click HandWupingManager ShowHandThingList false", "click HandWupingItem SelectThis",
+			"click HandWupingManager GoToOpen", "wait 2.5", "screen");
+		Assert.Contains("HideTaskSmallItem/Text: Capture the No.100 crayfish", last.Split("scene GamePlay")[1]);
+		Assert.Contains("FinishHideTaskIcon/Icon [MeatUI/xiaolongxiaFresh]", last.Split("scene GamePlay")[2]);
 	}
 
 	[Fact]
