@@ -7,14 +7,8 @@ using Xunit;
 public class AnimalTests
 {
 	const string ToLevel1 = GamePlayTests.ToLevel1;
-	const string Left = "50 150", Right = "250 150";
 	// The bag's only item, a trap, put 3 units ahead of the player (at (3, 0, 0) from the start).
 	const string PutTrap = "click HandWupingManager ShowHandThingList false\nclick HandWupingItem SelectThis\nclick HandWupingManager GoToPut\nclick ActionManager SureDoing\nwait 3";
-
-	static string Walk(string to, float seconds)
-	{
-		return "press Joystick " + to + "\ndrag Joystick " + to + "\nwait " + seconds + "\nrelease Joystick " + to;
-	}
 
 	// Takes the tool (2 stone, 3 fork) and throws it: the aim is the press point less the throw
 	// button's centre at 1150,150.
@@ -28,7 +22,7 @@ public class AnimalTests
 	static string[] WolfNight(params string[] prefs)
 	{
 		return new GameRun { seed = "3" }.Prefs(new[] { "level_status_1=2", "level_status_2=1", "PlayerDay_2=4", "PlayerWeather_2=2,200,1,500", "PlayerInfo_2=20,0,-10" }.Concat(prefs).ToArray())
-			.Run(ToLevel1.Replace("Level1", "Level2"), Walk(Right, 10.5f), "objects WolfHome/Wolf/Body", "wait 4.2", "screen", "wait 1", "screen", "wait 15", "screen")
+			.Run(ToLevel1.Replace("Level1", "Level2"), GameRun.Walk(100, 0, 10.5f), "objects WolfHome/Wolf/Body", "wait 4.2", "screen", "wait 1", "screen", "wait 15", "screen")
 			.Split("scene GamePlay");
 	}
 
@@ -51,7 +45,7 @@ public class AnimalTests
 	{
 		Assert.DoesNotContain("TuziHome/Tuzi", new GameRun { seed = "9" }.Prefs("PlayerInfo_1=-12,0,-14", "PlayerWeather_1=2,200,1,500").Run(ToLevel1, "objects TuziHome"));
 		string[] looks = new GameRun { seed = "9" }.Prefs("PlayerInfo_1=-12,0,-14").Run(
-			ToLevel1, "objects TuziHome", Walk(Left, 1), "wait 1", "objects TuziHome", "wait 30", "objects TuziHome").Split("TuziHome (");
+			ToLevel1, "objects TuziHome", GameRun.Walk(-100, 0, 1), "wait 1", "objects TuziHome", "wait 30", "objects TuziHome").Split("TuziHome (");
 		Assert.Contains("TuziHome/Tuzi/Body (-15.22, 0, -15.21)", looks[1]);
 		Assert.DoesNotContain("TuziHome/Tuzi", looks[2]);
 		Assert.Contains("TuziHome/Tuzi/Body", looks[3]);
@@ -62,7 +56,7 @@ public class AnimalTests
 	{
 		// The snake rests at its home 8 units to the right; a throw aimed a little up comes down there.
 		string[] screens = new GameRun { seed = "12" }.Prefs("PlayerInfo_1=10,0,15", "PlayerTool_1=ToolStone:5,ToolZuzi:5").Run(
-			ToLevel1, Throw(3, "1250 180"), "screen", Throw(2, "1250 180"), "screen", Walk(Right, 3.6f), "wait 1", "tap 748 468", "screen").Split("scene GamePlay");
+			ToLevel1, Throw(3, "1250 180"), "screen", Throw(2, "1250 180"), "screen", GameRun.Walk(100, 0, 3.6f), "wait 1", "tap 748 468", "screen").Split("scene GamePlay");
 		Assert.Contains("LookText/Text: This animal can't be caught with a bamboo fork.", screens[1]);
 		Assert.Contains("ToolStone/Num: 4", screens[2]);
 		Assert.Contains("LookText/Text: The stone is broken.", screens[2]);
@@ -75,7 +69,7 @@ public class AnimalTests
 	{
 		// A water trap (no need to keep away from it) put 3 units into the pond; the player wades in.
 		string[] screens = new GameRun().Prefs("PlayerHandThings_1=SmallWaterTrap:1", "PlayerWeather_1=2,20,1,500", "PlayerInfo_1=9,0,-12").Run(
-			ToLevel1, PutTrap, "screen", "wait 18", "objects SmallWaterTrap/", Walk(Right, 1), "wait 1", "tap 667 468", "screen").Split("scene GamePlay");
+			ToLevel1, PutTrap, "screen", "wait 18", "objects SmallWaterTrap/", GameRun.Walk(100, 0, 1), "wait 1", "tap 667 468", "screen").Split("scene GamePlay");
 		Assert.Contains("BagNum: 0 / 30", screens[1]);
 		Assert.Contains("SmallWaterTrap/Catch0 (12, 0, -12)", screens[1]);
 		Assert.Contains("LookText/Text: The trap caught something!", screens[2]);
@@ -88,9 +82,9 @@ public class AnimalTests
 	{
 		// Saved on day 1 with the player away; four days later the seed breaks the empty trap.
 		GameRun game = new GameRun().Prefs("PlayerHandThings_1=StoneTrap:1");
-		game.Run(ToLevel1, PutTrap, Walk(Left, 10), "click ExitManager SaveGame", "wait 2");
+		game.Run(ToLevel1, PutTrap, GameRun.Walk(-100, 0, 10), "click ExitManager SaveGame", "wait 2");
 		game.seed = "7";
-		string output = game.Prefs("level_status_1=1", "PlayerDay_1=5", "PlayerInfo_1=-17,0,0").Run(ToLevel1, Walk(Right, 10.5f), "wait 2", "objects StoneTrap", "tap 714 468", "screen");
+		string output = game.Prefs("level_status_1=1", "PlayerDay_1=5", "PlayerInfo_1=-17,0,0").Run(ToLevel1, GameRun.Walk(100, 0, 10.5f), "wait 2", "objects StoneTrap", "tap 714 468", "screen");
 		Assert.Contains("StoneTrap/Broken ", output);
 		Assert.Contains("Detail1/Icon [CailiaoUI/shuLineCailiao]", output);
 		Assert.Contains("BagNum: 1 / 30", output);
@@ -125,7 +119,7 @@ public class AnimalTests
 		// The island (level 3) has no zone for the stone trap; the player keeps 15 units away over
 		// the night and comes back.
 		string[] screens = new GameRun().Prefs("level_status_1=2", "level_status_3=1", "PlayerHandThings_3=StoneTrap:1", "PlayerWeather_3=2,20,1,500").Run(
-			ToLevel1.Replace("Level1", "Level3"), PutTrap, "screen", Walk(Left, 10), "wait 12", "objects StoneTrap/", Walk(Right, 10.5f), "wait 2", "tap 676 468", "screen")
+			ToLevel1.Replace("Level1", "Level3"), PutTrap, "screen", GameRun.Walk(-100, 0, 10), "wait 12", "objects StoneTrap/", GameRun.Walk(100, 0, 10.5f), "wait 2", "tap 676 468", "screen")
 			.Split("scene GamePlay");
 		Assert.Contains("LookText/Text: This trap is useless here.", screens[1]);
 		Assert.Contains("StoneTrap/Before", screens[1]);
@@ -139,7 +133,7 @@ public class AnimalTests
 		// Thrown level from 1 unit up, a stone comes down 5 units off and rolls on, harmless, to
 		// rest 10 units away; the snake 8 units away lives and flees when the player comes.
 		string output = new GameRun { seed = "12" }.Prefs("PlayerInfo_1=10,0,15", "PlayerTool_1=ToolStone:5").Run(
-			ToLevel1, Throw(2, "1250 150"), "objects ThrowStone", Walk(Right, 3.6f), "wait 1", "objects Sijiaoshe/");
+			ToLevel1, Throw(2, "1250 150"), "objects ThrowStone", GameRun.Walk(100, 0, 3.6f), "wait 1", "objects Sijiaoshe/");
 		Assert.Contains("\nThrowStone (19.98, 0, 15)", output);
 		Assert.DoesNotContain("CatchBtn", output);
 	}

@@ -28,6 +28,19 @@ public class GameRun
 		return this;
 	}
 
+	// Holds the joystick towards (x, y) from its centre (150, 150) for that many seconds, then lets go.
+	public static string Walk(int x, int y, double seconds)
+	{
+		string at = " Joystick " + (150 + x) + " " + (150 + y);
+		return "press" + at + "\ndrag" + at + "\nwait " + ((float)seconds).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\nrelease" + at;
+	}
+
+	// Commands and lists of commands, in one list.
+	public static string[] Commands(params object[] parts)
+	{
+		return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p is string s ? new[] { s } : (string[])p));
+	}
+
 	public string Run(params string[] commands)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll"))

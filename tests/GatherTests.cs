@@ -7,22 +7,11 @@ public class GatherTests
 {
 	const string ToLevel1 = GamePlayTests.ToLevel1;
 
-	// Holds the joystick towards (x, y) from its centre (150, 150) for that many seconds.
-	static string[] Walk(int x, int y, float seconds)
-	{
-		string at = " Joystick " + (150 + x) + " " + (150 + y);
-		return new[] { "press" + at, "drag" + at, "wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture), "release" + at };
-	}
-
-	static string[] Commands(params object[] parts)
-	{
-		return parts.SelectMany(p => p is string s ? new[] { s } : (string[])p).ToArray();
-	}
 
 	// Into the big leaf at (4, 0, 3) and onto its gather button.
-	static readonly string[] ToBigLeaf = Commands(ToLevel1, Walk(80, 60, 2), "objects BigLeaf/Buttons/", "tap 712 555");
+	static readonly string[] ToBigLeaf = GameRun.Commands(ToLevel1, GameRun.Walk(80, 60, 2), "objects BigLeaf/Buttons/", "tap 712 555");
 	// Into the bark at (11, 0, -3), which needs the stone knife, and onto its gather button.
-	static readonly string[] ToShupi = Commands(ToLevel1, Walk(100, -27, 5.8f), "wait 3", "tap 658 448", "wait 0.5", "screen", "wait 2", "screen");
+	static readonly string[] ToShupi = GameRun.Commands(ToLevel1, GameRun.Walk(100, -27, 5.8f), "wait 3", "tap 658 448", "wait 0.5", "screen", "wait 2", "screen");
 	const string Fire = "PlayerHandThings_1=HardLittleWood:1,FireGrass:3,Shuzhi:2,FireWood:6";
 	static readonly string[] BuildFire = { "click BuildManager OpenBuildList", "click BuildManager SelectBuild 0", "click BuildManager SureBuild", "wait 0.5", "click ActionManager SureDoing", "wait 8" };
 	const string Bag = "click HandWupingManager ShowHandThingList false";
@@ -37,7 +26,7 @@ public class GatherTests
 	public void GatheringALeafFillsTheBagAndTheLeafStaysGoneUntilItsRegrowDay()
 	{
 		GameRun game = new GameRun();
-		string output = game.Run(Commands(ToBigLeaf, "wait 2", "screen", "click ExitManager SaveGame", "wait 2"));
+		string output = game.Run(GameRun.Commands(ToBigLeaf, "wait 2", "screen", "click ExitManager SaveGame", "wait 2"));
 		Assert.Contains("BigLeaf/Buttons/CaijiBtn", output);
 		Assert.Contains("BagBtn/BagNum: 2 / 30", output);
 		Assert.Contains("Detail1/Type [PlayUI/get]\nCanvas/LookDetailNewManager/Detail1/Icon [CailiaoUI/bigLeafCailiao]\nCanvas/LookDetailNewManager/Detail1/Num: 2", output);
@@ -92,7 +81,7 @@ public class GatherTests
 	public void AFireBurnsDownWoodMakesItBigAndATorchLitFromItBurnsOut()
 	{
 		// In rain of level 3 an open fire burns three times as fast: big above 300 of its 400 s.
-		string output = new GameRun().Prefs(Fire, "PlayerWeather_1=0,300,3,500").Run(Commands(ToLevel1, BuildFire, Walk(-100, 0, 1), Walk(100, 0, 1.6f),
+		string output = new GameRun().Prefs(Fire, "PlayerWeather_1=0,300,3,500").Run(GameRun.Commands(ToLevel1, BuildFire, GameRun.Walk(-100, 0, 1), GameRun.Walk(100, 0, 1.6f),
 			"objects Fire/FireObj/", "wait 35", "objects Fire/FireObj/", "tap 619 468", "objects Fire/FireObj/", "tap 792 468", "wait 1", "screen"));
 		string[] fires = output.Split("Fire/FireObj/Fire");
 		Assert.StartsWith("Big", fires[1]);
@@ -108,7 +97,7 @@ public class GatherTests
 	[Fact]
 	public void RawFoodOnTheFireCooksAndEatingItFeedsThePlayer()
 	{
-		string output = new GameRun().Prefs("PlayerHandThings_1=HardLittleWood:1,FireGrass:3,Shuzhi:1,FireWood:4,GrassMoguFresh:1", "PlayerHealthInfo_1=50,50,1600,90").Run(Commands(ToLevel1, BuildFire,
+		string output = new GameRun().Prefs("PlayerHandThings_1=HardLittleWood:1,FireGrass:3,Shuzhi:1,FireWood:4,GrassMoguFresh:1", "PlayerHealthInfo_1=50,50,1600,90").Run(GameRun.Commands(ToLevel1, BuildFire,
 			Bag, Select, "screen", "click HandWupingManager GoToCook", "wait 7", "screen", Bag, Select, "click HandWupingManager GoToEat", "wait 3", "screen"));
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("HandWupingItem/Name: Raw Mushroom", screens[1]);
@@ -123,7 +112,7 @@ public class GatherTests
 	[Fact]
 	public void RiverWaterIsDrunkThereAndFromABoxFilledWithIt()
 	{
-		string output = new GameRun().Prefs("PlayerHandThings_1=BambooBox:1", "PlayerHealthInfo_1=50,30,1600,100").Run(Commands(ToLevel1, Walk(100, -60, 9), "wait 0.5",
+		string output = new GameRun().Prefs("PlayerHandThings_1=BambooBox:1", "PlayerHealthInfo_1=50,30,1600,100").Run(GameRun.Commands(ToLevel1, GameRun.Walk(100, -60, 9), "wait 0.5",
 			Bag, Select, "click HandWupingManager GoToPutWater", "wait 3", "screen", Select, "click HandWupingManager GoToDrinkWater", "wait 3", "screen",
 			"click HandWupingManager HideHandThingList", "objects WaterBtn", "tap 640 468", "wait 10", "screen"));
 		string[] screens = output.Split("scene GamePlay");
@@ -140,26 +129,26 @@ public class GatherTests
 	{
 		// Build the filter and a torch, fill the box in the sea to the south, back to the filter.
 		string sea = new GameRun().Prefs("level_status_3=1", "PlayerHandThings_3=BambooBox:1,ZhuziTree:3,FireGrass:2,FireWood:1,Shuzhi:1",
-			"PlayerTool_3=ToolKnife:100", "PlayerHealthInfo_3=50,30,1600,100").Run(Commands(ToLevel1.Replace("Level1", "Level3"),
+			"PlayerTool_3=ToolKnife:100", "PlayerHealthInfo_3=50,30,1600,100").Run(GameRun.Commands(ToLevel1.Replace("Level1", "Level3"),
 			"click BuildManager OpenBuildList", "click BuildManager SelectBuild 23", "click BuildManager SureBuild", "wait 0.5", "click ActionManager SureDoing", "wait 5",
 			"click BuildManager OpenBuildList", "click BuildManager SelectBuild 11", "click BuildManager SureBuild", "wait 4",
-			Walk(0, -100, 12), "wait 0.5", Bag, Select, "click HandWupingManager GoToPutWater", "wait 3", "screen", "click HandWupingManager HideHandThingList",
-			Walk(5, 100, 12), Bag, Select, "click HandWupingManager GoToGuolvWater", "wait 6", "screen", Select, "click HandWupingManager GoToDrinkWater", "wait 3", "screen"));
+			GameRun.Walk(0, -100, 12), "wait 0.5", Bag, Select, "click HandWupingManager GoToPutWater", "wait 3", "screen", "click HandWupingManager HideHandThingList",
+			GameRun.Walk(5, 100, 12), Bag, Select, "click HandWupingManager GoToGuolvWater", "wait 6", "screen", Select, "click HandWupingManager GoToDrinkWater", "wait 3", "screen"));
 		string[] screens = sea.Split("scene GamePlay");
 		Assert.Contains("HandWupingItem/Name: Bamboo Flask of Seawater", screens[1]);
 		Assert.Contains("HandWupingItem/Name: Bamboo Flask of Water", screens[2]);
 		Assert.Contains("WaterBar/Num: 24 / 100", screens[2]);
 		Assert.Contains("WaterBar/Num: 49 / 100", screens[3]);
-		string swamp = new GameRun().Prefs("level_status_4=1", "PlayerHandThings_4=BambooBox:1").Run(Commands(ToLevel1.Replace("Level1", "Level4"),
-			Walk(0, -100, 9), "wait 0.5", Bag, Select, "click HandWupingManager GoToPutWater", "wait 3", "screen"));
+		string swamp = new GameRun().Prefs("level_status_4=1", "PlayerHandThings_4=BambooBox:1").Run(GameRun.Commands(ToLevel1.Replace("Level1", "Level4"),
+			GameRun.Walk(0, -100, 9), "wait 0.5", Bag, Select, "click HandWupingManager GoToPutWater", "wait 3", "screen"));
 		Assert.Contains("HandWupingItem/Name: Bamboo Flask of Muddy Water", swamp);
 	}
 
 	[Fact]
 	public void AFloorTreeIsCarriedPutDownAndCutIntoFirewood()
 	{
-		string output = new GameRun().Prefs("PlayerTool_1=ToolAx:100").Run(Commands(ToLevel1, Walk(-80, 64, 2.4f), "wait 3", "objects FloorTree/Buttons/",
-			"tap 613 558", "wait 1", "screen", "click ActionManager ReadyDrop", "click ActionManager SureDoing", "wait 3", Walk(-100, 0, 0.5f), "wait 3",
+		string output = new GameRun().Prefs("PlayerTool_1=ToolAx:100").Run(GameRun.Commands(ToLevel1, GameRun.Walk(-80, 64, 2.4f), "wait 3", "objects FloorTree/Buttons/",
+			"tap 613 558", "wait 1", "screen", "click ActionManager ReadyDrop", "click ActionManager SureDoing", "wait 3", GameRun.Walk(-100, 0, 0.5f), "wait 3",
 			"objects FloorTree", "tap 568 468", "wait 6", "screen", "objects FloorTree"));
 		Assert.Contains("FloorTree/Buttons/PickBtn (-3.8, 1, 5.5) screen (613.31, 558.47)", output);
 		string[] screens = output.Split("scene GamePlay");
@@ -174,9 +163,9 @@ public class GatherTests
 	[Fact]
 	public void TheCampStoresThingsGivesThemBackAndSleepingThereEndsTheNight()
 	{
-		string output = new GameRun().Prefs("PlayerHandThings_1=BigLeaf:18,Tengtiao:4,FireWood:3", "PlayerWeather_1=2,60,1,500").Run(Commands(ToLevel1,
-			Walk(-100, 40, 1.5f), "wait 0.5", "click BuildManager OpenBuildList", "click BuildManager SelectBuild 1", "click BuildManager SureBuild", "wait 0.5",
-			"click ActionManager SureDoing", "wait 5", Walk(100, 0, 1), Walk(-100, 0, 1.5f), "wait 3", "objects GreenHouse/Buttons/",
+		string output = new GameRun().Prefs("PlayerHandThings_1=BigLeaf:18,Tengtiao:4,FireWood:3", "PlayerWeather_1=2,60,1,500").Run(GameRun.Commands(ToLevel1,
+			GameRun.Walk(-100, 40, 1.5f), "wait 0.5", "click BuildManager OpenBuildList", "click BuildManager SelectBuild 1", "click BuildManager SureBuild", "wait 0.5",
+			"click ActionManager SureDoing", "wait 5", GameRun.Walk(100, 0, 1), GameRun.Walk(-100, 0, 1.5f), "wait 3", "objects GreenHouse/Buttons/",
 			"tap 603 468", "click HandWupingList/Grid/HandWupingItem SelectThis", "click HandWupingManager StoreLastSelectThing", "screen",
 			"click HandWupingManager StoreAllThings", "screen",
 			"click StoreWupingList/Grid/HandWupingItem SelectThis", "click StoreWupingManager GetUpLastSelectThing", "screen",
@@ -206,7 +195,7 @@ public class GatherTests
 		Assert.Contains("BagBtn/BagNum: 8 / 30", few);
 		Assert.DoesNotContain("\nFire (", few);
 
-		string full = new GameRun().Prefs("PlayerHandThings_1=Tengtiao:29").Run(Commands(ToBigLeaf, "wait 0.3", "screen"));
+		string full = new GameRun().Prefs("PlayerHandThings_1=Tengtiao:29").Run(GameRun.Commands(ToBigLeaf, "wait 0.3", "screen"));
 		Assert.Contains("LookImage/Image [LookImage/PackageFull]", full);
 		Assert.Contains("BagBtn/BagNum: 29 / 30", full);
 

@@ -16,17 +16,6 @@ public class HideTaskTests
 		return GamePlayTests.ToLevel1.Replace("Level1", "Level" + level);
 	}
 
-	// Holds the joystick towards (x, y) from its centre (150, 150) for that many seconds.
-	static string[] Walk(int x, int y, float seconds)
-	{
-		string at = " Joystick " + (150 + x) + " " + (150 + y);
-		return new[] { "press" + at, "drag" + at, "wait " + seconds.ToString(CultureInfo.InvariantCulture), "release" + at };
-	}
-
-	static string[] Commands(params object[] parts)
-	{
-		return parts.SelectMany(p => p is string s ? new[] { s } : (string[])p).ToArray();
-	}
 
 	const string Save = "click ExitManager SaveGame\nwait 2";
 
@@ -34,11 +23,11 @@ public class HideTaskTests
 	public void TheTurtleHoleShowsTheTaskOnTheBoardAndABigRodInItsPondCatchesTheTurtleNextDay()
 	{
 		// The night ends 30 s in; the rod is put on the pond's edge before.
-		string output = new GameRun().Prefs("PlayerInfo_1=-146.27,0,2", "PlayerHandThings_1=BigWaterTrap:1", "PlayerWeather_1=2,30,1,500").Run(Commands(
-			ToLevel(1), Walk(0, -100, 3.3f), "wait 1", "tap 640 429", "wait 1", "screen", "wait 5", "screen",
+		string output = new GameRun().Prefs("PlayerInfo_1=-146.27,0,2", "PlayerHandThings_1=BigWaterTrap:1", "PlayerWeather_1=2,30,1,500").Run(GameRun.Commands(
+			ToLevel(1), GameRun.Walk(0, -100, 3.3f), "wait 1", "tap 640 429", "wait 1", "screen", "wait 5", "screen",
 			"click HideTaskSmallItem ShowBigBoard", "screen", "click HideTaskManager CloseBigBoard",
-			Walk(0, -100, 3.5f), "wait 1", "click HandWupingManager ShowHandThingList false", "click HandWupingItem SelectThis",
-			"click HandWupingManager GoToPut", "click ActionManager SureDoing", "wait 23", Walk(100, 0, 0.8f), "wait 1", "tap 682 467", "wait 1", "screen"));
+			GameRun.Walk(0, -100, 3.5f), "wait 1", "click HandWupingManager ShowHandThingList false", "click HandWupingItem SelectThis",
+			"click HandWupingManager GoToPut", "click ActionManager SureDoing", "wait 23", GameRun.Walk(100, 0, 0.8f), "wait 1", "tap 682 467", "wait 1", "screen"));
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("LookText/Text: This is a big turtle hole.", screens[1]);
 		Assert.DoesNotContain("HideTaskSmallItem", screens[1]);
@@ -58,8 +47,8 @@ public class HideTaskTests
 	public void ThePangolinIsFreedInTheRainLeadsToItsFindAndStaysDoneAfterASaveAndANewStart()
 	{
 		GameRun game = new GameRun().Prefs("PlayerInfo_1=-60,0,24", "PlayerTool_1=ToolAx:100", "PlayerWeather_1=0,300,2,500");
-		string output = game.Run(Commands(ToLevel(1), Walk(0, 100, 3), "wait 1", "screen", "tap 640 510", "wait 6", "screen", "wait 9",
-			Walk(-88, -40, 14.5f), "wait 1", "objects ChuansanjiaFindThing", "tap 657 383", "wait 6", "objects ChuansanjiaFindThing", Save));
+		string output = game.Run(GameRun.Commands(ToLevel(1), GameRun.Walk(0, 100, 3), "wait 1", "screen", "tap 640 510", "wait 6", "screen", "wait 9",
+			GameRun.Walk(-88, -40, 14.5f), "wait 1", "objects ChuansanjiaFindThing", "tap 657 383", "wait 6", "objects ChuansanjiaFindThing", Save));
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("LookText/Text: Poor pangolin, stuck in stone.", screens[1]);
 		Assert.Contains("HideTaskSmallItem/Text: Help the pangolin", screens[1]);
@@ -82,12 +71,12 @@ public class HideTaskTests
 	public void TheOldManGetsWaterHisDogWaterMeatAndABandageAndIsBuriedWhenItIsBroughtBack()
 	{
 		string output = new GameRun().Prefs("level_status_1=2", "level_status_2=0", "PlayerInfo_2=-43.25,0,16",
-			"PlayerHandThings_2=BambooBoxWithWater:2,LittleMeatFresh:1,Shengjiang:2,Tengtiao:1,BigLeaf:2").Run(Commands(ToLevel(2),
-			Walk(0, 100, 2.5f), "wait 3", "screen", "tap 597 545", "wait 3", "screen", "wait 35", "screen",
+			"PlayerHandThings_2=BambooBoxWithWater:2,LittleMeatFresh:1,Shengjiang:2,Tengtiao:1,BigLeaf:2").Run(GameRun.Commands(ToLevel(2),
+			GameRun.Walk(0, 100, 2.5f), "wait 3", "screen", "tap 597 545", "wait 3", "screen", "wait 35", "screen",
 			// East to the dog at (20, 0, 35).
-			Walk(98, 21, 35), "wait 5", "screen", "tap 848 557", "wait 3", "screen", "tap 762 557", "wait 3", "screen", "tap 676 557", "wait 3", "screen",
+			GameRun.Walk(98, 21, 35), "wait 5", "screen", "tap 848 557", "wait 3", "screen", "tap 762 557", "wait 3", "screen", "tap 676 557", "wait 3", "screen",
 			// It follows the player back to the old man, who has died meanwhile.
-			Walk(-98, -19, 36), "wait 1", "screen", "wait 85", "screen", "tap 541 427", "wait 3", "objects OldMan", "screen"));
+			GameRun.Walk(-98, -19, 36), "wait 1", "screen", "wait 85", "screen", "tap 541 427", "wait 3", "objects OldMan", "screen"));
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("LookImage/Image [LookImage/LoseWater]", screens[1]);
 		Assert.Contains("HideTaskSmallItem/Text: Help the old man", screens[1]);
@@ -113,11 +102,11 @@ public class HideTaskTests
 		GameRun game = new GameRun().Prefs("level_status_1=2", "level_status_2=0", "PlayerInfo_2=20,0,-28");
 		// Each stone: to it, its pick button, carried beside the corner (facing the corner), put down.
 		string[] put = { "click ActionManager ReadyDrop", "click ActionManager SureDoing", "wait 2" };
-		string output = game.Run(Commands(ToLevel(2), Walk(100, 0, 4), "wait 1", "screen",
-			Walk(-75, 67, 3.2f), "wait 1", "tap 594 481", "wait 1", Walk(90, -43, 1.1f), "wait 0.5", put,
-			Walk(89, 46, 1.84f), "wait 1", "tap 684 576", "wait 1", Walk(99, -13, 6.4f), Walk(-100, 0, 0.1f), "wait 0.5", put,
-			Walk(-100, 5, 8.75f), "wait 1", Walk(0, 100, 1.5f), "wait 1", "tap 722 577", "wait 1", Walk(10, -100, 7.5f), Walk(100, 0, 0.1f), "wait 0.5", put,
-			Walk(6, 100, 8.5f), "wait 1", "tap 685 589", "wait 1", Walk(100, 0, 7.4f), Walk(0, -100, 8.5f), Walk(-100, 0, 0.1f), "wait 0.5", put,
+		string output = game.Run(GameRun.Commands(ToLevel(2), GameRun.Walk(100, 0, 4), "wait 1", "screen",
+			GameRun.Walk(-75, 67, 3.2f), "wait 1", "tap 594 481", "wait 1", GameRun.Walk(90, -43, 1.1f), "wait 0.5", put,
+			GameRun.Walk(89, 46, 1.84f), "wait 1", "tap 684 576", "wait 1", GameRun.Walk(99, -13, 6.4f), GameRun.Walk(-100, 0, 0.1f), "wait 0.5", put,
+			GameRun.Walk(-100, 5, 8.75f), "wait 1", GameRun.Walk(0, 100, 1.5f), "wait 1", "tap 722 577", "wait 1", GameRun.Walk(10, -100, 7.5f), GameRun.Walk(100, 0, 0.1f), "wait 0.5", put,
+			GameRun.Walk(6, 100, 8.5f), "wait 1", "tap 685 589", "wait 1", GameRun.Walk(100, 0, 7.4f), GameRun.Walk(0, -100, 8.5f), GameRun.Walk(-100, 0, 0.1f), "wait 0.5", put,
 			"screen", Save));
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("HideTaskSmallItem/Text: The secret water", screens[1]);
@@ -162,7 +151,7 @@ public class HideTaskTests
 		{
 			foreach (int spot in sweep % 2 == 0 ? spots : spots.Reverse())
 			{
-				commands.AddRange(Walk(spot > x ? 100 : -100, 0, System.Math.Abs(spot - x) / 1.8f));
+				commands.Add(GameRun.Walk(spot > x ? 100 : -100, 0, System.Math.Abs(spot - x) / 1.8f));
 				x = spot;
 				commands.Add("wait 0.5");
 				// The stars of a spot lie at z -19 or -19.5; their gather buttons 1.5 further up.
@@ -170,7 +159,7 @@ public class HideTaskTests
 				foreach (int dx in new[] { -1, 0, 1 }) commands.AddRange(new[] { "tap " + (int)(640 + (dx - 0.6f) * 72) + " " + y, "wait 1" });
 			}
 			commands.Add("screen");
-			commands.AddRange(Walk(sweep % 2 == 0 ? 100 : -100, 0, (sweep % 2 == 0 ? 26 - x : x + 25) / 1.8f));
+			commands.Add(GameRun.Walk(sweep % 2 == 0 ? 100 : -100, 0, (sweep % 2 == 0 ? 26 - x : x + 25) / 1.8f));
 			x = sweep % 2 == 0 ? 26 : -25;
 		}
 		string output = new GameRun().Prefs("level_status_3=0", "PlayerInfo_3=-25,0,-18.5").Run(commands.ToArray());
@@ -184,7 +173,7 @@ public class HideTaskTests
 	{
 		// The seed puts the crayfish out in the swamp.
 		GameRun game = new GameRun { seed = "3" }.Prefs("level_status_4=0", "PlayerInfo_4=4,0,-14", "PlayerHandThings_4=BigShuihulu:4");
-		string output = game.Run(Commands(ToLevel(4), Walk(0, -100, 9), "wait 1", "screen",
+		string output = game.Run(GameRun.Commands(ToLevel(4), GameRun.Walk(0, -100, 9), "wait 1", "screen",
 			"click HandWupingManager ShowHandThingList false", "click HandWupingItem SelectThis",
 			"click HandWupingManager GoToOpen", "wait 2.5", "click HandWupingManager GoToOpen", "wait 2.5", "click HandWupingManager GoToOpen", "wait 2.5", "screen", Save));
 		string[] screens = output.Split("scene GamePlay");
@@ -209,11 +198,11 @@ public class HideTaskTests
 	[Fact]
 	public void FlowersPutOnTheStoneBringTheBeesAndTheHoneyIsTakenWithTheHighToolByTorchlight()
 	{
-		string output = new GameRun().Prefs("level_status_4=0", "PlayerInfo_4=30,0,26", "PlayerHandThings_4=ShuihuluHua:2", "PlayerTool_4=ToolHigh:100,ToolFire:600").Run(Commands(
-			ToLevel(4), Walk(0, -100, 2.3f), "wait 1", "screen",
+		string output = new GameRun().Prefs("level_status_4=0", "PlayerInfo_4=30,0,26", "PlayerHandThings_4=ShuihuluHua:2", "PlayerTool_4=ToolHigh:100,ToolFire:600").Run(GameRun.Commands(
+			ToLevel(4), GameRun.Walk(0, -100, 2.3f), "wait 1", "screen",
 			// Down to the water gourd flower at (12, 0, -21) in the swamp, then to the stone by the hive.
-			Walk(-45, -89, 22.27f), Walk(0, -100, 5.5f), "wait 1", "tap 605 357", "wait 1.5", Walk(0, 100, 5), Walk(54, 84, 20), "wait 1", "screen",
-			"tap 680 586", "wait 1", "screen", "wait 8", Walk(0, 100, 1.7f), "wait 1", "tap 552 585", "wait 2", "screen"));
+			GameRun.Walk(-45, -89, 22.27f), GameRun.Walk(0, -100, 5.5f), "wait 1", "tap 605 357", "wait 1.5", GameRun.Walk(0, 100, 5), GameRun.Walk(54, 84, 20), "wait 1", "screen",
+			"tap 680 586", "wait 1", "screen", "wait 8", GameRun.Walk(0, 100, 1.7f), "wait 1", "tap 552 585", "wait 2", "screen"));
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("LookText/Text: A hive...", screens[1]);
 		Assert.Contains("HideTaskSmallItem/Text: The taste of honey", screens[1]);

@@ -14,8 +14,7 @@ public class TrainPlayTests
 	// Holds the joystick right, left, up or down for that many seconds, then stands.
 	static string Walk(char way, double seconds)
 	{
-		string at = way == 'r' ? "250 150" : way == 'l' ? "50 150" : way == 'u' ? "150 250" : "150 50";
-		return $"press Joystick {at}\ndrag Joystick {at}\nwait {seconds}\nrelease Joystick {at}";
+		return GameRun.Walk(way == 'r' ? 100 : way == 'l' ? -100 : 0, way == 'u' ? 100 : way == 'd' ? -100 : 0, seconds);
 	}
 
 	// Walks there and taps the world button at that screen point.
