@@ -391,6 +391,7 @@ public static class GamePlayScene
 		tasks.newTaskTimeText = Prefabs.Text("NewTaskTime", small);
 		// Shown with the timer while a slot is free: LookAdTipManager.OpenNewTaskTip.
 		Label(tasks.newTaskTimeText.transform, LangKey.GiveNewAd, "NewTaskBtn");
+		tasks.newTaskTimeText.gameObject.SetActive(false);
 		tasks.bigItems = new TaskBigItem[3];
 		tasks.smallItems = new TaskSmallItem[3];
 		for (int i = 0; i < 3; i++)
