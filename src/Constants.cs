@@ -35,9 +35,11 @@ public class Constants
 		{ 4, 80 },
 	};
 
-	// Levels whose main task must be done first.
+	// Levels whose main task must be done first; level 1 waits for the training (SceneItem re-locks
+	// level 1 even at its open default status).
 	public static Dictionary<int, int[]> sceneNeedFinishMap = new Dictionary<int, int[]>()
 	{
+		{ 1, new int[] { 0 } },
 		{ 2, new int[] { 1 } },
 		{ 3, new int[] { 2 } },
 		{ 4, new int[] { 3 } },

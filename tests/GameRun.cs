@@ -16,10 +16,12 @@ public class GameRun
 	public string seed = "1";
 	public string hostMap = "api.example=127.0.0.1:9";
 
-	// PlayerPrefs saved before the start, as "key=number" or "key=text".
+	// PlayerPrefs saved before the start, as "key=number" or "key=text"; the training is done
+	// (level 1 opens after it) unless an entry says otherwise.
 	public GameRun Prefs(params string[] entries)
 	{
 		Directory.CreateDirectory(dataDir);
+		entries = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Prepend(entries, "level_status_0=2"));
 		File.WriteAllLines(Path.Combine(dataDir, "PlayerPrefs.txt"), System.Array.ConvertAll(entries, e =>
 		{
 			string[] p = e.Split('=', 2);
@@ -43,6 +45,7 @@ public class GameRun
 
 	public string Run(params string[] commands)
 	{
+		if (!File.Exists(Path.Combine(dataDir, "PlayerPrefs.txt"))) Prefs();
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll"))
 		{
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,

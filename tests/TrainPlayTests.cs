@@ -26,8 +26,9 @@ public class TrainPlayTests
 	[Fact]
 	public void TheTrainingIsPlayedStepByStepAndSavedAsDone()
 	{
-		GameRun game = new GameRun();
-		string output = game.Run(ToTraining, "objects", "screen",
+		// Level 1 stays closed until the training is done.
+		GameRun game = new GameRun().Prefs("level_status_0=1");
+		string output = game.Run(ToTraining.Replace("GoToStartGame", "GoToStartGame\nscreen"), "objects", "screen",
 			Tap('r', 1.38, "597 479", 1.6), Tap('r', 1.35, "597 479", 1.6), Tap('r', 1.35, "597 479", 1.6), Tap('r', 1.35, "597 479", 1.6),
 			Tap('r', 1.35, "597 479", 1.6), Tap('r', 1.35, "597 479", 1.6), Tap('r', 1.35, "597 479"), Tap('r', 1.35, "720 479"),
 			Walk('d', 2.13), "click ActionManager ReadyDrop", "click ActionManager SureDoing", "wait 2", "screen",
@@ -57,7 +58,10 @@ public class TrainPlayTests
 		int[] steps = Regex.Matches(output, @"TrainTask/Tip \[TrainUI/step(\d+)\]").Select(m => int.Parse(m.Groups[1].Value)).Distinct().ToArray();
 		Assert.Equal(Enumerable.Range(1, 21), steps);
 		Assert.Contains("TrainTask/Task: Training complete!", output);
+		Assert.Contains("Level1/NotOpen", output.Split("scene ChoseLevel")[1]);
 		string levels = output.Split("scene ChoseLevel").Last();
+		Assert.DoesNotContain("Level1/NotOpen", levels);
+		Assert.Contains("Level1/New", levels);
 		Assert.Contains("Canvas/Level0/Title: Foraging", levels);
 		Assert.DoesNotContain("Level0/Lock", levels);
 		Assert.Contains("level_status_0\ti\t2", File.ReadAllText(Path.Combine(game.dataDir, "PlayerPrefs.txt")));
