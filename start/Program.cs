@@ -15,6 +15,8 @@ public class Program
 	{
 		Start();
 		Run(Console.In);
+		// The end of the input ends the program only once a save still writing has finished.
+		if (PlaceManager.save != null) PlaceManager.save.Join();
 	}
 
 	public static void Start()
