@@ -80,7 +80,10 @@ public class HideTaskManager : MonoBehaviour {
 		lock (hideTasks) {
 			hideTasks [task] = end;
 		}
-		ShowTaskStatus (task, false);
+		// A listed task that reaches its end is finished by the once-a-second check, after what its caller shows.
+		if (!smallItems.ContainsKey (task) || end < HideTaskContants.hideTaskEnd [task]) {
+			ShowTaskStatus (task, false);
+		}
 	}
 
 	/**
@@ -89,7 +92,7 @@ public class HideTaskManager : MonoBehaviour {
 	public void SetTaskToEndWithPoint (HideTask task, int end)
 	{
 		SetTaskToEnd (task, end);
-		if (smallItems.ContainsKey (task)) {
+		if (smallItems.ContainsKey (task) && end < HideTaskContants.hideTaskEnd [task]) {
 			smallItems [task].ShowPointTip ();
 		}
 	}

@@ -653,10 +653,12 @@ public class PlaceManager : MonoBehaviour {
 		if (ToolManager.instance.toolGong.gameObject.activeSelf) {
 			tools = tools + "ToolGong:" + ToolManager.instance.toolGong.num + ",";
 		}
-		// When no tool qualifies, the stored tool entry is not overwritten.
+		// When no tool qualifies, null is stored, as for an empty hand.
 		if (!string.Empty.Equals (tools)) {
 			tools=tools.TrimEnd (',');
 			PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerTool,GameData.gameLevel,tools);
+		} else {
+			PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerTool,GameData.gameLevel,null);
 		}
 		PrefsUtil.SetGameLevelDay (GameData.gameLevel, HealthManager.instance.dayNum);
 		string infosPlace = PeoplePlayer.instance.transform.position.x +"," + PeoplePlayer.instance.transform.position.y + "," +PeoplePlayer.instance.transform.position.z;

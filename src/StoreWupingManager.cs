@@ -133,6 +133,7 @@ public class StoreWupingManager : MonoBehaviour {
 			int num = h.Value;
 			if (num > space) {
 				num = space;
+				LookTextManager.instance.ShowLookText (LangUtil.GetValue (LangKey.YingdiIsFull));
 			}
 			AddStoreThing (h.Key, num);
 			HandWupingManager.instance.handThingsItems [h.Key].SetItemValue (h.Key, h.Value - num);

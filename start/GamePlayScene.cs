@@ -304,8 +304,7 @@ public static class GamePlayScene
 		bag.putOtherBtn = Label(btns, LangKey.PutOn, "PutOtherBtn");
 		bag.openBtn = Label(btns, LangKey.Open, "OpenBtn");
 		bag.drinkWaterBtn = Label(btns, LangKey.Drink, "DrinkWaterBtn");
-		foreach (Transform b in btns.GetComponentsInChildren<Transform>())
-			if (b != btns) b.gameObject.SetActive(false);
+		for (int i = 0; i < btns.childCount; i++) btns.GetChild(i).gameObject.SetActive(false);
 
 		Transform store = Panel("StoreWupingList", canvas, "PlayUI/storeBg");
 		StoreWupingManager s = Prefabs.Ui("StoreWupingManager", canvas).AddComponent<StoreWupingManager>();

@@ -49,7 +49,8 @@ public class GatherTests
 		foreach (string name in new[] { "Grilled Mushroom", "Simple Bird Trap", "Bamboo Flask" }) Assert.Contains("HandWupingItem/Name: " + name, screens[1]);
 		Assert.Contains("HandWupingItem/Name: Grilled Mushroom", screens[2]);
 		Assert.DoesNotContain("Simple Bird Trap", screens[2]);
-		Assert.Contains("Actions/EatBtn", screens[3]);
+		Assert.Contains("Actions/EatBtn/Eat: Eat", screens[3]);
+		Assert.Contains("Actions/DropBtn/DropAway: Drop", screens[3]);
 		Assert.Contains("HandWupingList/BagNum: 2 / 30", screens[4]);
 		Assert.DoesNotContain("Simple Bird Trap", screens[4]);
 		Assert.Contains("BambooBox/Buttons/GetBoxBtn (1, 1, 1.5) screen (712, 468)", screens[4]);
@@ -89,9 +90,12 @@ public class GatherTests
 		Assert.StartsWith("Big", fires[3]);
 		Assert.Contains("Tools/ToolHuoba [PlayUI/ToolHuoba]", output);
 		Assert.Contains("BagBtn/BagNum: 0 / 30", output);
-		string torch = new GameRun().Prefs("PlayerTool_1=ToolFire:3").Run(ToLevel1, "screen", "wait 4", "screen");
+		GameRun burnt = new GameRun().Prefs("PlayerTool_1=ToolFire:3");
+		string torch = burnt.Run(ToLevel1, "screen", "wait 4", "screen", "click ExitManager SaveGame", "wait 2");
 		Assert.Contains("ToolHuoba", torch.Split("scene GamePlay")[1]);
 		Assert.DoesNotContain("ToolHuoba", torch.Split("scene GamePlay")[2]);
+		// The burnt-out torch is not saved, so it does not come back after a load.
+		Assert.DoesNotContain("PlayerTool_1", System.IO.File.ReadAllText(System.IO.Path.Combine(burnt.dataDir, "PlayerPrefs.txt")));
 	}
 
 	[Fact]
@@ -163,10 +167,11 @@ public class GatherTests
 	[Fact]
 	public void TheCampStoresThingsGivesThemBackAndSleepingThereEndsTheNight()
 	{
-		string output = new GameRun().Prefs("PlayerHandThings_1=BigLeaf:18,Tengtiao:4,FireWood:3", "PlayerWeather_1=2,60,1,500").Run(GameRun.Commands(ToLevel1,
+		string[] toCamp = GameRun.Commands(ToLevel1,
 			GameRun.Walk(-100, 40, 1.5f), "wait 0.5", "click BuildManager OpenBuildList", "click BuildManager SelectBuild 1", "click BuildManager SureBuild", "wait 0.5",
-			"click ActionManager SureDoing", "wait 5", GameRun.Walk(100, 0, 1), GameRun.Walk(-100, 0, 1.5f), "wait 3", "objects GreenHouse/Buttons/",
-			"tap 603 468", "click HandWupingList/Grid/HandWupingItem SelectThis", "click HandWupingManager StoreLastSelectThing", "screen",
+			"click ActionManager SureDoing", "wait 5", GameRun.Walk(100, 0, 1), GameRun.Walk(-100, 0, 1.5f), "wait 3", "objects GreenHouse/Buttons/", "tap 603 468");
+		string output = new GameRun().Prefs("PlayerHandThings_1=BigLeaf:18,Tengtiao:4,FireWood:3", "PlayerWeather_1=2,60,1,500").Run(GameRun.Commands(toCamp,
+			"click HandWupingList/Grid/HandWupingItem SelectThis", "click HandWupingManager StoreLastSelectThing", "screen",
 			"click HandWupingManager StoreAllThings", "screen",
 			"click StoreWupingList/Grid/HandWupingItem SelectThis", "click StoreWupingManager GetUpLastSelectThing", "screen",
 			"click StoreWupingManager CloseStoreList", "tap 517 468", "wait 8", "screen"));
@@ -182,6 +187,11 @@ public class GatherTests
 		Assert.Contains("TiliBar/Num: 1448 / 2400", screens[3]);
 		Assert.Contains("HealthManager/Day: Day 2", screens[4]);
 		Assert.True(Tili(screens[4]) > 1800);
+		// Storing all into a camp that fills up leaves the rest in the bag and says so.
+		string full = new GameRun().Prefs("PlayerHandThings_1=BigLeaf:18,Tengtiao:4,FireWood:190,Shuzhi:20").Run(GameRun.Commands(toCamp, "click HandWupingManager StoreAllThings", "screen"));
+		Assert.Contains("StoreWupingList/StoreNum: 200 / 200", full);
+		Assert.Contains("HandWupingList/BagNum: 10 / 30", full);
+		Assert.Contains("LookText/Text: The camp storage is full.", full);
 	}
 
 	[Fact]

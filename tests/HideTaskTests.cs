@@ -129,14 +129,17 @@ public class HideTaskTests
 		string output = new GameRun().Prefs("level_status_3=0",
 			"PlayerHandThings_3=DalongxiaFresh:1,PangxieFresh:1,SeaLuyuFresh:1,HaixiaFresh:1,HardLittleWood:1,FireGrass:3,Shuzhi:1,FireWood:4").Run(ToLevel(3), "screen",
 			"click BuildManager OpenBuildList", "click BuildManager SelectBuild 0", "click BuildManager SureBuild", "click ActionManager SureDoing", "wait 8",
-			"click BuildManager OpenBuildList", "screen", "click BuildManager SelectBuild 40", "click BuildManager SureBuild", "wait 9", "screen");
+			"click BuildManager OpenBuildList", "screen", "click BuildManager SelectBuild 40", "click BuildManager SureBuild", "wait 3", "screen", "wait 1", "screen");
 		string[] screens = output.Split("scene GamePlay");
 		Assert.Contains("LookText/Text: So lucky! I got a big lobster.", screens[1]);
 		Assert.Contains("HideTaskSmallItem/Text: Seafood dinner", screens[1]);
 		Assert.Contains("Rows/CookHaixianDacan/DalongxiaFresh", screens[2]);
-		Assert.Contains("BagBtn/BagNum: 1 / 30", screens[3]);
-		Assert.Contains("FinishHideTaskIcon/Icon [CookUI/CookHaixianDacan]", screens[3]);
-		Assert.DoesNotContain("HideTaskSmallItem", screens[3]);
+		// The dinner is told first; the task's finish follows at the next once-a-second check.
+		Assert.Contains("LookText/Text: The seafood dinner is ready.", screens[3]);
+		Assert.Contains("LookText/Text: Hidden task completed: Seafood Dinner", screens[4]);
+		Assert.Contains("BagBtn/BagNum: 1 / 30", screens[4]);
+		Assert.Contains("FinishHideTaskIcon/Icon [CookUI/CookHaixianDacan]", screens[4]);
+		Assert.DoesNotContain("HideTaskSmallItem", screens[4]);
 	}
 
 	[Fact]
