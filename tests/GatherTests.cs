@@ -95,7 +95,7 @@ public class GatherTests
 		Assert.Contains("ToolHuoba", torch.Split("scene GamePlay")[1]);
 		Assert.DoesNotContain("ToolHuoba", torch.Split("scene GamePlay")[2]);
 		// The burnt-out torch is not saved, so it does not come back after a load.
-		Assert.DoesNotContain("PlayerTool_1", System.IO.File.ReadAllText(System.IO.Path.Combine(burnt.dataDir, "PlayerPrefs.txt")));
+		Assert.DoesNotContain("PlayerTool_1", SaveLoadTests.Prefs(burnt));
 	}
 
 	[Fact]

@@ -25,7 +25,7 @@ public class SaveLoadTests
 		return "click HandWupingManager ShowHandThingList false\nclick HandWupingItem SelectThis\nclick HandWupingManager " + how + "\nclick ActionManager SureDoing\nwait 5";
 	}
 
-	static string Prefs(GameRun game)
+	internal static string Prefs(GameRun game)
 	{
 		return File.ReadAllText(Path.Combine(game.dataDir, "PlayerPrefs.txt"));
 	}
