@@ -223,13 +223,13 @@ public class BaseCaijiWupi : BaseWupi {
         TaskManager.instance.CheckGetSomeThing(this.wupingName, caijiNum);
         MapManager.instance.RemoveShowIcon(this.nameTag);
         if (Wuping.DirtyWater.Equals(this.wupingName)) {
+            // Only as many boxes are filled as are held.
+            int boxNum = Math.Min(this.caijiNum, HandWupingManager.instance.GetHandThingNum(Wuping.BambooBox));
             if (HandWupingManager.instance.GetHandThingNum(Wuping.BambooBox) > 0) {
-                // Removes caijiNum boxes but only checks that one exists, so the box count can
-                // drop below zero when caijiNum is more than the boxes held.
-                HandWupingManager.instance.RemoveHandThing(Wuping.BambooBox, this.caijiNum);
+                HandWupingManager.instance.RemoveHandThing(Wuping.BambooBox, boxNum);
             }
-            HandWupingManager.instance.AddHandThing(Wuping.BambooBoxWithDirtyWater, this.caijiNum);
-            LookDetailNewManager.instance.GetOneWuping(Wuping.BambooBoxWithDirtyWater, this.caijiNum);
+            HandWupingManager.instance.AddHandThing(Wuping.BambooBoxWithDirtyWater, boxNum);
+            LookDetailNewManager.instance.GetOneWuping(Wuping.BambooBoxWithDirtyWater, boxNum);
         } else {
             HandWupingManager.instance.AddHandThing(this.wupingName, this.caijiNum);
             LookDetailNewManager.instance.GetOneWuping(this.wupingName, this.caijiNum);

@@ -183,8 +183,10 @@ public class BaseTrapWupi : BaseWupi
         //新手村里获取的永远是虾和小鱼
         if (GameData.gameLevel == 0)
         {
-            // On the starting level the count is set rather than added to, so the trap always
-            // holds exactly two fish and two shrimp no matter how many days have passed.
+            // On the starting level the count is set rather than added to, so the trap holds
+            // exactly two fish and two shrimp no matter how many days have passed; the day is
+            // used up as elsewhere.
+            this.checkPutDay = HealthManager.instance.dayNum;
             if (this.catchThings.ContainsKey(Wuping.LittleFishMeat))
             {
                 this.catchThings[Wuping.LittleFishMeat] = 2;
@@ -1120,7 +1122,10 @@ public class BaseTrapWupi : BaseWupi
 
             }
             //展示在陷阱中的物品
-            this.ShowThingsInTrap();
+            if (this.catchInWupings.Length > 0)
+            {
+                this.ShowThingsInTrap();
+            }
         }
 
         //增加指示器小图标            

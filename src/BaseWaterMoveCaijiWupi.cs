@@ -29,13 +29,10 @@ public class BaseWaterMoveCaijiWupi : BaseCaijiWupi {
         if (!isCanCaiji) {
             return;
         }
-        // A new drift cannot start until the current one ends, so touching the item again
-        // mid-drift does nothing.
-        if (shakeStart) {
-            return;
-        }
         if (Tags.Player.Equals (collider.tag)) {
-            if (collider.GetComponent <PeoplePlayer>().intoWater) {
+            // A new drift cannot start until the current one ends; touching the item again
+            // mid-drift only shows the buttons.
+            if (collider.GetComponent <PeoplePlayer>().intoWater && !shakeStart) {
                 float cx = transform.position.x - collider.transform.position.x;
                 float cz = transform.position.z - collider.transform.position.z;
                 float length = (float)Math.Sqrt(cx*cx + cz*cz);

@@ -31,7 +31,11 @@ public class ChoseTipManager : MonoBehaviour {
 	void Update()
 	{
 		// A time of 0 or less never counts down, which gives the "0 means never hide" behaviour of
-		// ShowText. Such a tip also never fades in, since alpha starts at 0.
+		// ShowText; such a tip only fades in.
+		if (isShow && time <= 0 && text.color.a < 1) {
+			text.color = new Color(text.color.r, text.color.g, text.color.b, text.color.a + Time.deltaTime * 4);
+			backImage.color = new Color(backImage.color.r, backImage.color.g, backImage.color.b, backImage.color.a + Time.deltaTime * 3.2f);
+		}
 		if (isShow && time > 0) {
 			time -= Time.deltaTime;
 			// Text alpha falls at 4 per second, so it goes from 1 to 0 in about 0.25 s, matching

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using Kit;
 
 public class FireWupi : BaseYingdiWupi {
@@ -334,8 +335,9 @@ public class FireWupi : BaseYingdiWupi {
         ps.x = transform.position.x;
         ps.y = transform.position.y;
         ps.z = transform.position.z;
-        // The save format is "lifeTime,sheltered", for example "250.5,1".
-        string temp = lifeTime + ",";
+        // The save format is "lifeTime,sheltered", for example "250.5,1", with a decimal point
+        // whatever the device's culture.
+        string temp = lifeTime.ToString(CultureInfo.InvariantCulture) + ",";
         if (isUpdateFire) {
             temp += "1";
         } else {
@@ -374,9 +376,7 @@ public class FireWupi : BaseYingdiWupi {
                 isUpdateFire = false;
                 fireHidden.SetActive(false);
             }
-            // This parse uses the current culture, while ToString also wrote lifeTime in the
-            // current culture.
-            lifeTime = Convert.ToSingle(array[0]);
+            lifeTime = Convert.ToSingle(array[0], CultureInfo.InvariantCulture);
             if (lifeTime > 300F) {
                 SetFireScale(2.5F);
                 fireObj.SetActive(true);

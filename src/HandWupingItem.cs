@@ -78,7 +78,7 @@ public class HandWupingItem : MonoBehaviour {
                     addHealthObj.SetActive(false);
                 }
             }
-            else if (isBaoxiang) {
+            else {
                 addShiwuObj.SetActive(false);
                 addWaterObj.SetActive(false);
                 addHealthObj.SetActive(false);

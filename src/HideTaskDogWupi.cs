@@ -172,6 +172,8 @@ public class HideTaskDogWupi : BaseWupi
 		}
 		isRuning = true;
 		baozaObj.SetActive (true);
+		// While it leads, its spot on the map places no second dog.
+		PlaceManager.instance.followObjs.Add (nameTag);
 	}
 
 	/// <summary>
@@ -181,6 +183,7 @@ public class HideTaskDogWupi : BaseWupi
 	{
 		isRuning = true;
 		baozaObj.SetActive (true);
+		PlaceManager.instance.followObjs.Add (nameTag);
 	}
 
 	public void DogBaoza()
@@ -351,8 +354,8 @@ public class HideTaskDogWupi : BaseWupi
 	public override void BeShow(Vector3 pos, float scal, string tag, int status, bool isFirstBuild)
 	{
 		int st = HideTaskManager.instance.GetTaskEnd (HideTask.HelpOldMan);
-		// A dog whose quest is done is never shown again.
-		if (st > 5) {
+		// A dog brought back to its owner is never shown again; one still leading (stage 6) goes on.
+		if (st > 6) {
 			gameObject.SetActive (false);
 			isShow = false;
 			return;
@@ -362,5 +365,8 @@ public class HideTaskDogWupi : BaseWupi
 		transform.localScale = new Vector3 (-1, 1, 1);
 		gameObject.SetActive (true);
 		isShow = true;
+		if (st == 6) {
+			Status6Running ();
+		}
 	}
 }

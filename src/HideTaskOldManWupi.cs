@@ -25,7 +25,7 @@ public class HideTaskOldManWupi : BaseWupi
     {
         // While any danger animal is near, the player only gets a warning line and no quest step
         // runs.
-        if (PeoplePlayer.instance.inDangerNum > 0)
+        if (Tags.Player.Equals(collider.tag) && PeoplePlayer.instance.inDangerNum > 0)
         {
             LookTextManager.instance.ShowLookText(LangUtil.GetValue(LangKey.DangerAnimalLookAtMe));
             return;

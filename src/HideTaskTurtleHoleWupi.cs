@@ -9,10 +9,13 @@ using UnityEngine.UI;
 /// </summary>
 public class HideTaskTurtleHoleWupi : BaseWupi
 {
+    private bool isLooked;
+
     public override void LookDetail()
     {
-        if (HideTaskManager.instance.GetTaskEnd(HideTask.CatchTurtle) == 0)
+        if (HideTaskManager.instance.GetTaskEnd(HideTask.CatchTurtle) == 0 && !isLooked)
         {
+            isLooked = true;
             if (GameData.lang.Equals(Language.Chinese))
             {
                 LookTextManager.instance.ShowLookTextWithTime("这是一个大乌龟洞,可能会有一直很大的甲鱼", 5f);
@@ -25,8 +28,8 @@ public class HideTaskTurtleHoleWupi : BaseWupi
             {
                 LookTextManager.instance.ShowLookTextWithTime("This is a big turtle hole.", 5f);
             }
-            // The status is set 5 s later, when the 5 s text ends; walking back in before then
-            // would show the buttons again.
+            // The status is set 5 s later, when the 5 s text ends; isLooked keeps the buttons
+            // hidden meanwhile.
             StartCoroutine(ChangeTaskStatus());
             buttons.SetActive(false);
         }
@@ -36,7 +39,7 @@ public class HideTaskTurtleHoleWupi : BaseWupi
     {
         if (Tags.Player.Equals(collider.tag))
         {
-            if (HideTaskManager.instance.GetTaskEnd(HideTask.CatchTurtle) > 0)
+            if (HideTaskManager.instance.GetTaskEnd(HideTask.CatchTurtle) > 0 || isLooked)
             {
                 return;
             }

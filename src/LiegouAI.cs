@@ -264,9 +264,10 @@ public class LiegouAI : BaseAI {
 	}
 
 	/// <summary>
-	/// This runs at most once per chase, because both callers skip it once isGiveUp is set. That
-	/// keeps inDangerNum balanced with the increment in OnTriggerEnter. The heading is fixed toward
-	/// home, since thinking stops once retreating.
+	/// This runs at most once per chase, because both callers skip it once isGiveUp is set. The
+	/// danger count goes down only for a dog that counted in it (OnTriggerEnter); one hurt before it
+	/// noticed the player is marked as following, so that FixedUpdate takes it home. The heading is
+	/// fixed toward home, since thinking stops once retreating.
 	/// </summary>
 	private void OutOfDanger()
 	{
@@ -275,7 +276,10 @@ public class LiegouAI : BaseAI {
 		preMoveX = homePosition.x - this.transform.position.x;
 		preMoveY = homePosition.z - this.transform.position.z;
 		ToRun ();
-		PeoplePlayer.instance.inDangerNum--;
+		if (followPeople) {
+			PeoplePlayer.instance.inDangerNum--;
+		}
+		followPeople = true;
 	}
 
 

@@ -132,7 +132,7 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        if (downTime > 0)
+        if (isDown && downTime > 0)
         {
             moveArrow.gameObject.SetActive(false);
             isDown = false;
@@ -142,6 +142,7 @@ public class OnShootStayPressed : MonoBehaviour, IPointerDownHandler, IPointerUp
             PeoplePlayer.instance.ToResetShoot();//先切换回原来的状态
 
             PeoplePlayer.instance.ToResetShootFaceRight();
+            downTime = 0.5f;
             return;
         }
 

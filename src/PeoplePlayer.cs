@@ -468,11 +468,11 @@ public class PeoplePlayer : MonoBehaviour
             peopleSound.PlayWalkWaterAudio();
 
             drinkWaterObj.SetActive(true);
-        }
-        // 打开过滤器燃烧
-        if (lastGuolvqi != null)
-        {
-            lastGuolvqi.SetFire(true);
+            // 打开过滤器燃烧
+            if (lastGuolvqi != null)
+            {
+                lastGuolvqi.SetFire(true);
+            }
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -37,6 +38,11 @@ public class PlaceManager : MonoBehaviour {
 	public List<Vector3> awayFromHereVe3=new List<Vector3>();
 	public List<Vector3> awayFromTrapVe3=new List<Vector3>();
 	private bool inSaveCleaning;
+	// What the save thread writes: copies taken on the main thread, which goes on changing its own.
+	private Dictionary<string,PlaceChange> savingChangeObjs;
+	private Dictionary<int,PlaceFood> savingFoodHistory;
+	// Set by the save thread once it has written; Update then rebuilds the grid on the main thread.
+	private volatile bool saveDone;
 	public SqliteUtil sqlUtil;
 	// The save still writing, across scenes: the next save and other uses of the database wait for it.
 	public static Thread save;
@@ -205,6 +211,11 @@ public class PlaceManager : MonoBehaviour {
 		if (GameData.gameLevel == 0) {
 			return;
 		}
+		if (saveDone) {
+			saveDone = false;
+			AfterSaveReBuildData ();
+			Debug.Log ("reset data success");
+		}
 		if (cleaning) {
 			return;
 		}
@@ -284,7 +295,7 @@ public class PlaceManager : MonoBehaviour {
 			// Health is stored as food, water, stamina and health, in the order SaveMyPersonalData
 			// writes them.
 			if(infos.Length>3){
-				HealthManager.instance.ReloadSaveData (Convert.ToSingle (infos [0]), Convert.ToSingle (infos [1]), Convert.ToSingle (infos [2]), Convert.ToSingle (infos [3]));
+				HealthManager.instance.ReloadSaveData (Convert.ToSingle (infos [0], CultureInfo.InvariantCulture), Convert.ToSingle (infos [1], CultureInfo.InvariantCulture), Convert.ToSingle (infos [2], CultureInfo.InvariantCulture), Convert.ToSingle (infos [3], CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -294,8 +305,8 @@ public class PlaceManager : MonoBehaviour {
 			if (weathers.Length > 3) {
 				// The saved order is day type, day time, weather level, weather time, so indices 2
 				// and 3 go to the weather and 0 and 1 go to the day.
-				WeatherManager.instance.ReloadSaveData (Convert.ToSingle (weathers[2]), Convert.ToSingle (weathers[3]));
-				DayManager.instance.ReloadSaveData (Convert.ToInt16 (weathers[0]), Convert.ToSingle (weathers[1]));
+				WeatherManager.instance.ReloadSaveData (Convert.ToSingle (weathers[2], CultureInfo.InvariantCulture), Convert.ToSingle (weathers[3], CultureInfo.InvariantCulture));
+				DayManager.instance.ReloadSaveData (Convert.ToInt16 (weathers[0]), Convert.ToSingle (weathers[1], CultureInfo.InvariantCulture));
 			}
 		} 
 		int dayNum = PrefsUtil.GetGameLevelDay (GameData.gameLevel);
@@ -305,7 +316,7 @@ public class PlaceManager : MonoBehaviour {
 		if (info1 != null && !string.Empty.Equals (info1)) {
 			string[] infos1=info1.Split (',');
 			if(infos1.Length>2){
-				PeoplePlayer.instance.transform.position = new Vector3 (Convert.ToSingle (infos1 [0]), Convert.ToSingle (infos1 [1]), Convert.ToSingle (infos1 [2]));
+				PeoplePlayer.instance.transform.position = new Vector3 (Convert.ToSingle (infos1 [0], CultureInfo.InvariantCulture), Convert.ToSingle (infos1 [1], CultureInfo.InvariantCulture), Convert.ToSingle (infos1 [2], CultureInfo.InvariantCulture));
 				ifReload = true;
 			}
 		}
@@ -313,7 +324,7 @@ public class PlaceManager : MonoBehaviour {
 		if (info2 != null && !string.Empty.Equals (info2)) {
 			string[] infos2=info2.Split (',');
 			if(infos2.Length>2){
-				DayManager.instance.transform.position = new Vector3 (Convert.ToSingle (infos2 [0]), Convert.ToSingle (infos2 [1]), Convert.ToSingle (infos2 [2]));
+				DayManager.instance.transform.position = new Vector3 (Convert.ToSingle (infos2 [0], CultureInfo.InvariantCulture), Convert.ToSingle (infos2 [1], CultureInfo.InvariantCulture), Convert.ToSingle (infos2 [2], CultureInfo.InvariantCulture));
 			}
 		}
 		// Keys from all five tables go into one map. Add throws on a repeated name, so names must
@@ -364,7 +375,10 @@ public class PlaceManager : MonoBehaviour {
 		}
 		if (!GameData.testModel) {
 			inSaveCleaning = true;
-			changeObjs.Clear ();
+			// Only what the save wrote is dropped; a change made while it was writing stays.
+			foreach (string key in savingChangeObjs.Keys) {
+				changeObjs.Remove (key);
+			}
 			datas.Clear ();
 			// Rebuilds the grid data from the level after a save. inSaveCleaning keeps Update from
 			// refreshing meanwhile.
@@ -553,6 +567,11 @@ public class PlaceManager : MonoBehaviour {
 				myPlaceDatas.Add (mySaveData [i].GetPlaceSave ());
 			}
 		}
+		savingChangeObjs = new Dictionary<string, PlaceChange> (changeObjs);
+		// Food history is handed to the save as it is taken, so each save stores only the days
+		// added since the last save.
+		savingFoodHistory = new Dictionary<int, PlaceFood> (foodHistory);
+		foodHistory.Clear ();
 		// The database write runs on a background thread so the frame is not blocked.
 		save=new Thread(new ThreadStart(SyncSaveAllData));
 		save.IsBackground = true;
@@ -560,34 +579,31 @@ public class PlaceManager : MonoBehaviour {
 	}
 
 	private void SyncSaveAllData(){
-		// Any exception during saving is only logged.
+		// Any exception during saving is only logged; the connection is closed either way.
 		try{
 		Debug.Log ("start save");
 		SqliteUtil.SaveMyTasks (needSavetasks, GameData.gameLevel);
 		GoThreadSaveTask ();
 		GoThreadSaveMyPlaceData ();
-		SqliteUtil.CloseDb ();
 		Debug.Log ("save success");
-		Debug.Log ("changeobjs:" + changeObjs.Count);
+		Debug.Log ("changeobjs:" + savingChangeObjs.Count);
 
-		AfterSaveReBuildData ();
-			Debug.Log ("reset data success");
+		saveDone = true;
 		}catch(Exception e){
 			Debug.Log (e.Message);
+		}finally{
+			SqliteUtil.CloseDb ();
 		}
 	}
 
 	private void GoThreadSaveMyPlaceData(){
 		SqliteUtil.SaveingMyData (GameData.gameLevel,myPlaceDatas);
-		SqliteUtil.SaveMyFoodHistory (GameData.gameLevel, foodHistory);
-		// Food history is cleared once it is written, so each save stores only the days added
-		// since the last save.
-		foodHistory.Clear ();
+		SqliteUtil.SaveMyFoodHistory (GameData.gameLevel, savingFoodHistory);
 	}
 
 	private void GoThreadSaveTask(){
-		if (changeObjs.Count > 0) {
-			SqliteUtil.SavingChangeData (GameData.gameLevel, changeObjs);
+		if (savingChangeObjs.Count > 0) {
+			SqliteUtil.SavingChangeData (GameData.gameLevel, savingChangeObjs);
 		}
 		HideTaskManager.instance.SaveHideTasks ();
 	}
@@ -616,14 +632,16 @@ public class PlaceManager : MonoBehaviour {
 			PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerHandThings,GameData.gameLevel,null);
 		}
 
-		string infos = HealthManager.instance.myShiwuNum + "," + 
-			HealthManager.instance.myWaterNum + "," + 
-			HealthManager.instance.myTiliNum + "," + 
-			HealthManager.instance.myHealthNum;
+		// Numbers are written with a decimal point whatever the device's culture, as the comma
+		// separates them.
+		string infos = string.Format (CultureInfo.InvariantCulture, "{0},{1},{2},{3}", HealthManager.instance.myShiwuNum,
+			HealthManager.instance.myWaterNum,
+			HealthManager.instance.myTiliNum,
+			HealthManager.instance.myHealthNum);
 		PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerHealthInfo,GameData.gameLevel,infos);
 
-		string weather = DayManager.instance.currentType + "," + DayManager.instance.currentTime+"," +
-			WeatherManager.instance.level+","+WeatherManager.instance.time;
+		string weather = string.Format (CultureInfo.InvariantCulture, "{0},{1},{2},{3}", DayManager.instance.currentType, DayManager.instance.currentTime,
+			WeatherManager.instance.level, WeatherManager.instance.time);
 		PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerWeather,GameData.gameLevel,weather);
 
 		string tools = string.Empty;
@@ -661,10 +679,10 @@ public class PlaceManager : MonoBehaviour {
 			PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerTool,GameData.gameLevel,null);
 		}
 		PrefsUtil.SetGameLevelDay (GameData.gameLevel, HealthManager.instance.dayNum);
-		string infosPlace = PeoplePlayer.instance.transform.position.x +"," + PeoplePlayer.instance.transform.position.y + "," +PeoplePlayer.instance.transform.position.z;
+		string infosPlace = string.Format (CultureInfo.InvariantCulture, "{0},{1},{2}", PeoplePlayer.instance.transform.position.x, PeoplePlayer.instance.transform.position.y, PeoplePlayer.instance.transform.position.z);
 		PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerInfo, GameData.gameLevel, infosPlace);
 
-		string infosCamera = DayManager.instance.transform.position.x +"," + DayManager.instance.transform.position.y + "," +DayManager.instance.transform.position.z;
+		string infosCamera = string.Format (CultureInfo.InvariantCulture, "{0},{1},{2}", DayManager.instance.transform.position.x, DayManager.instance.transform.position.y, DayManager.instance.transform.position.z);
 		PrefsUtil.SetPrefsPlayerInfo (PrefsPlayerInfo.PlayerCamera, GameData.gameLevel, infosCamera);
 	}
 

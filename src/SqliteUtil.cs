@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Mono.Data.Sqlite;
 
@@ -41,6 +42,13 @@ public class SqliteUtil
 			return string.Empty;
 		}
 		return value.Replace("'", "''");
+	}
+
+    /**
+     * 小数写成带小数点的文本（与设备的区域设置无关），坐标之间用逗号分隔
+     */
+	private static string Num(float value) {
+		return value.ToString(CultureInfo.InvariantCulture);
 	}
 
     /**
@@ -153,9 +161,9 @@ public class SqliteUtil
 					// SavingChangeData later parses it back to put the object in its original
 					// place.
 					if(PlaceConstants.needSaveOldPos.Contains(vs2.Value[i].wpType)) {
-						extroInfo = vs2.Value[i].pos.x + "," + vs2.Value[i].pos.y + "," + vs2.Value[i].pos.z;
+						extroInfo = Num(vs2.Value[i].pos.x) + "," + Num(vs2.Value[i].pos.y) + "," + Num(vs2.Value[i].pos.z);
 					}
-					db.InsertInto("marooned_wuping_data", new string[]{level+string.Empty, "'"+vs2.Value[i].wpType+"'", "'"+EscapeSql(vs2.Value[i].wpTag)+"'", string.Empty+vs2.Value[i].scale+string.Empty, string.Empty+vs2.Value[i].pos.x, string.Empty+vs2.Value[i].pos.y, string.Empty+vs2.Value[i].pos.z, "'"+extroInfo+"'", "0", "0", "0"});
+					db.InsertInto("marooned_wuping_data", new string[]{level+string.Empty, "'"+vs2.Value[i].wpType+"'", "'"+EscapeSql(vs2.Value[i].wpTag)+"'", Num(vs2.Value[i].scale), Num(vs2.Value[i].pos.x), Num(vs2.Value[i].pos.y), Num(vs2.Value[i].pos.z), "'"+extroInfo+"'", "0", "0", "0"});
 				}
 			}
 		}
@@ -236,7 +244,7 @@ public class SqliteUtil
 			// only change status and day columns.
 			if(PlaceConstants.needSaveOldPos.Contains(vs.Value.wpType)) {                     //需要恢复不同位置的
 				if(vs.Value.status == 0) {                                      //把功用消失
-					db.UpdateInto("marooned_wuping_data", new string[]{"status", "x", "y", "z"}, new string[]{string.Empty+vs.Value.status, string.Empty+vs.Value.newPos.x, string.Empty+vs.Value.newPos.y, string.Empty+vs.Value.newPos.z}, "level="+level+" and wpTag = '"+EscapeSql(vs.Key)+"'");
+					db.UpdateInto("marooned_wuping_data", new string[]{"status", "x", "y", "z"}, new string[]{string.Empty+vs.Value.status, Num(vs.Value.newPos.x), Num(vs.Value.newPos.y), Num(vs.Value.newPos.z)}, "level="+level+" and wpTag = '"+EscapeSql(vs.Key)+"'");
 				} else {
 					// The spawn point saved at level setup is read back from extroInfo. Only the
 					// first matching row is used.
@@ -251,7 +259,7 @@ public class SqliteUtil
 								// its revival day has come and the player is away from that point.
 								// Otherwise it stays hidden at the spawn point, keeping the passed
 								// days.
-								if(vs.Value.beRelifeNextDay <= HealthManager.instance.dayNum && PlaceManager.instance.IfAwayFromVe3(new Vector3(float.Parse(position[0]), float.Parse(position[1]), float.Parse(position[2])))) {
+								if(vs.Value.beRelifeNextDay <= HealthManager.instance.dayNum && PlaceManager.instance.IfAwayFromVe3(new Vector3(float.Parse(position[0], CultureInfo.InvariantCulture), float.Parse(position[1], CultureInfo.InvariantCulture), float.Parse(position[2], CultureInfo.InvariantCulture)))) {
 									db.UpdateInto("marooned_wuping_data", new string[]{"status", "x", "y", "z", "lastDay", "nextDay"}, new string[]{"0", position[0], position[1], position[2], HealthManager.instance.dayNum+string.Empty, HealthManager.instance.dayNum+string.Empty}, "level="+level+" and wpTag = '"+EscapeSql(vs.Key)+"'");
 								} else {
 									db.UpdateInto("marooned_wuping_data", new string[]{"status", "x", "y", "z", "lastDay", "nextDay"}, new string[]{"1", position[0], position[1], position[2], vs.Value.beChangeDay+string.Empty, vs.Value.beRelifeNextDay+string.Empty}, "level="+level+" and wpTag = '"+EscapeSql(vs.Key)+"'");
@@ -337,7 +345,7 @@ public class SqliteUtil
 				
 		// An empty list leaves the level with no placed buildings once the delete runs.
 		for(int i=0;i<datas.Count;i++){
-			db.InsertInto("marooned_level_save", new string[]{level+string.Empty, "'"+EscapeSql(datas[i].wpName)+"'", datas[i].x+string.Empty, datas[i].y+string.Empty, datas[i].z+string.Empty, "'"+EscapeSql(datas[i].saveData)+"'", datas[i].lastPutDay+string.Empty, datas[i].checkPutDay+string.Empty, datas[i].isEnd+string.Empty, "1"});
+			db.InsertInto("marooned_level_save", new string[]{level+string.Empty, "'"+EscapeSql(datas[i].wpName)+"'", Num(datas[i].x), Num(datas[i].y), Num(datas[i].z), "'"+EscapeSql(datas[i].saveData)+"'", datas[i].lastPutDay+string.Empty, datas[i].checkPutDay+string.Empty, datas[i].isEnd+string.Empty, "1"});
 		}
 		
 		db.Delete("marooned_level_save", new string[]{"level", "newInsert"}, new string[]{level+string.Empty, "0"});
@@ -577,12 +585,12 @@ public class SqliteUtil
 				float meatFood = sqReader.GetFloat(0) + vs.Value.meatFoodValue;
 				float fruitFood = sqReader.GetFloat(1) + vs.Value.fruitFoodValue;
 				float co3Food = sqReader.GetFloat(2) + vs.Value.co3FoodValue;
-				db.UpdateInto("marooned_food_history", new string[]{"meatFood", "fruitFood", "co3Food"}, new string[]{string.Empty+meatFood, string.Empty+fruitFood, string.Empty+co3Food}, "day='"+vs.Key+"' and level = '"+gameLevel+"'");
+				db.UpdateInto("marooned_food_history", new string[]{"meatFood", "fruitFood", "co3Food"}, new string[]{Num(meatFood), Num(fruitFood), Num(co3Food)}, "day='"+vs.Key+"' and level = '"+gameLevel+"'");
 				insert = true;
 				break;
 			}
 			if(!insert) {
-				db.InsertInto("marooned_food_history", new string[]{"'"+gameLevel+"'", vs.Key+string.Empty, vs.Value.meatFoodValue+string.Empty, vs.Value.fruitFoodValue+string.Empty, vs.Value.co3FoodValue+string.Empty});
+				db.InsertInto("marooned_food_history", new string[]{"'"+gameLevel+"'", vs.Key+string.Empty, Num(vs.Value.meatFoodValue), Num(vs.Value.fruitFoodValue), Num(vs.Value.co3FoodValue)});
 			}
 		}
 		db.CloseReader();

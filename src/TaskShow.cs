@@ -151,8 +151,11 @@ public class TaskBigItem : MonoBehaviour
             if (param.currentNum >= param.totalNum)
             {
                 numText.color = new Color(0f, 1f, 0f);
-                waitSaveBtn.SetActive(true);
-                lookAdsBtn.SetActive(false);
+                if (!isHomeIndex)
+                {
+                    waitSaveBtn.SetActive(true);
+                    lookAdsBtn.SetActive(false);
+                }
                 backImage.color = new Color(backImage.color.r, backImage.color.g, backImage.color.b, 0.75f);
 
 

@@ -174,9 +174,9 @@ public class ThrowArrow : MonoBehaviour
         shadowSprite.position = new Vector3(transform.position.x, 0, transform.position.z);
         childSprite.position = ToTruePos();
         angle = Angle360(new Vector3(xPower, yPower, 0));
-        // Angle360 returns 180 plus or minus the angle from the horizontal. Above 210 means the
-        // throw points more than 30 degrees downward.
-        if (angle > 210)
+        // Angle360 returns 180 plus the angle above the horizontal, or less the angle below it.
+        // Below 150 means the throw points more than 30 degrees downward.
+        if (angle < 150)
         {
             toHigh = false;  //是飞下去了
         }

@@ -37,14 +37,14 @@ public class ThrowStone : MonoBehaviour
                 if (xPower > 0)
                 {
                     // Rolling speed decays at 10 units per second toward zero. The sign check ends
-                    // the roll on overshoot.
+                    // the roll on overshoot, and at once for a stone that lands with none.
                     xPower -= Time.deltaTime * 10;
                     if (xPower <= 0)
                     {
                         gunStart = false;
                     }
                 }
-                else if (xPower < 0)
+                else
                 {
                     xPower += Time.deltaTime * 10;
                     if (xPower >= 0)

@@ -164,8 +164,9 @@ public class ThrowZuzi : MonoBehaviour
         shadowSprite.position = new Vector3(transform.position.x, 0, transform.position.z);
         childSprite.position = ToTruePos();
         angle = Angle360(new Vector3(xPower, yPower, 0));
-        // More than 30 degrees below the horizontal counts as a bad throw.
-        if (angle > 210)
+        // More than 30 degrees below the horizontal counts as a bad throw: Angle360 gives 180 less
+        // the angle below it.
+        if (angle < 150)
         {
             LookTextManager.instance.ShowLookText(LangUtil.GetValue(LangKey.ThrowsBadWay));
             canHurt = false;  //是飞下去了

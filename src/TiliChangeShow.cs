@@ -20,11 +20,12 @@ public class TiliNumShow : MonoBehaviour
     /// </summary>
     public void ShowTinengNum(float myTineng,float total)
     {
-        // On zero, negative or zero-total input the bar width is left as it was and only the text
-        // shows 0, which also avoids dividing by zero.
+        // On zero, negative or zero-total input the bar is emptied and the text shows 0, without
+        // dividing by zero.
         if (myTineng <= 0 || total <= 0)
         {
             showNum.text = "0" + " / " + (int)total;
+            rect.sizeDelta = new Vector2(0, initHeight);
         }
         else 
         {

@@ -302,7 +302,13 @@ public class WolfAI : BaseAI
         preMoveY = homePosition.z - transform.position.z;
         ToRun();
         // isGiveUp is set above and checked by every caller, so this runs at most once per chase.
-        PeoplePlayer.instance.inDangerNum--;
+        // A wolf hurt before it noticed the player never counted in inDangerNum; it is marked as
+        // following so that FixedUpdate takes it home.
+        if (followPeople)
+        {
+            PeoplePlayer.instance.inDangerNum--;
+        }
+        followPeople = true;
     }
 
     public override void SetWolfDamage(int num, Vector3 hitPoint)

@@ -21,9 +21,6 @@ public class Program
 
 	public static void Start()
 	{
-		// The scripts write and read saved numbers in the current culture (SqliteUtil's SQL,
-		// PlaceManager's PlayerPrefs), which must keep a decimal point: LANG only names the language.
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Engine.RegisterScene("Home", HomeScene.Build);
 		Engine.RegisterScene("ChoseLevel", ChoseLevelScene.Build);
 		Engine.RegisterScene("Loading", LoadingScene.Build);
