@@ -65,6 +65,20 @@ public class AnimalTests
 	}
 
 	[Fact]
+	public void AShortTapOnTheThrowButtonThrowsNothingAndAForkAimedDownIsABadThrow()
+	{
+		string tap = "press ThrowBtn 1250 180\nwait 0.2\nrelease ThrowBtn 1250 180\nwait 0.1";
+		// The fork thrown 45 degrees up, then 45 degrees down; a bad throw's words show for a moment.
+		string Fork(int y) => $"press ThrowBtn 1250 {y}\nwait 0.6\nrelease ThrowBtn 1250 {y}\nwait 0.5\nscreen\nwait 2";
+		string[] screens = new GameRun().Prefs("PlayerTool_1=ToolStone:5,ToolZuzi:5").Run(ToLevel1, "click ToolManager SwitchHuoba 2", tap, tap, tap, "wait 2", "screen",
+			"click ToolManager SwitchHuoba 3", Fork(250), Fork(50)).Split("scene GamePlay");
+		Assert.Contains("ToolStone/Num: 5", screens[1]);
+		Assert.Contains("ToolZuzi/Num: 4", screens[2]);
+		Assert.DoesNotContain("I can't throw it that way.", screens[2]);
+		Assert.Contains("LookText/Text: I can't throw it that way.", screens[3]);
+	}
+
+	[Fact]
 	public void APlacedTrapCatchesOvernightAndIsEmptied()
 	{
 		// A water trap (no need to keep away from it) put 3 units into the pond; the player wades in.

@@ -94,6 +94,18 @@ public class HideTaskTests
 		Assert.DoesNotContain("OldMan/ManDie", screens[9]);
 		Assert.Contains("LookText/Text: Hidden task completed: Help The Old Man", screens[10]);
 		Assert.Contains("FinishHideTaskIcon/Icon [IconUI/dogIcon]", screens[10]);
+		// A new start while the dog leads (stage 6, set in the save): it shows at its place and leads on.
+		GameRun again = new GameRun().Prefs("level_status_1=2", "level_status_2=0", "PlayerInfo_2=18,0,33");
+		again.Run(ToLevel(2));
+		using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(again.dataDir, "marooned_with_ed.db")))
+		{
+			db.Open();
+			SqliteCommand insert = db.CreateCommand();
+			insert.CommandText = "INSERT INTO marooned_hide_task_save VALUES ('HelpOldMan', 6, '')";
+			insert.ExecuteNonQuery();
+		}
+		string led = again.Run(ToLevel(2), GameRun.Walk(-100, 0, 10), "objects Dog");
+		Assert.InRange(float.Parse(System.Text.RegularExpressions.Regex.Match(led, @"^Dog \((-?[\d.]+),").Groups[1].Value, CultureInfo.InvariantCulture), -5, 10);
 	}
 
 	[Fact]

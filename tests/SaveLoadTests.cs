@@ -122,9 +122,10 @@ public class SaveLoadTests
 	[Fact]
 	public void AfterQuitAndANewStartPlacedThingsComeBackWithTheirContentsAndTheTasksStayDone()
 	{
-		GameRun game = new GameRun().Prefs("PlayerHandThings_1=SmallBirdTrap:1,ShupiBox:1,HardLittleWood:1,FireGrass:3,Shuzhi:2,FireWood:6,Shiban:2,BigLeaf:18,Tengtiao:4");
-		// A fire, a signpost, a trap and a box in a row; a camp by the fallen tree, with the two firewood left stored in it.
-		string before = game.Run(ToLevel1, Build(0), Build(41), Put("GoToPut"), Put("GoToPutOther"), ToTree, Build(1), IntoCamp,
+		// On a device whose numbers have decimal commas.
+		GameRun game = new GameRun { lang = "de_DE.UTF-8" }.Prefs("PlayerHandThings_1=SmallBirdTrap:1,ShupiBox:1,HardLittleWood:3,FireGrass:3,Shuzhi:2,FireWood:6,Shiban:2,BigLeaf:22,Tengtiao:4");
+		// A fire with its shelter, a signpost, a trap and a box in a row; a camp by the fallen tree, with the two firewood left stored in it.
+		string before = game.Run(ToLevel1, Build(0), "click Fire UpdateFire", Build(41), Put("GoToPut"), Put("GoToPutOther"), ToTree, Build(1), IntoCamp,
 			"tap 550 468", "click HandWupingManager StoreAllThings", "click StoreWupingManager CloseStoreList", "objects", "click ExitManager SaveAndQuit", "wait 3");
 		string after = game.Run(ToLevel1, "objects", "tap 575 468", "screen");
 		foreach (string name in new[] { "People", "Fire", "Lubiao", "SmallBirdTrap", "ShupiBox", "GreenHouse" })
@@ -132,6 +133,7 @@ public class SaveLoadTests
 			Assert.Single(Places(before, name));
 			Assert.Equal(Places(before, name), Places(after, name));
 		}
+		Assert.Contains("\nFire/Shelter", after);
 		Assert.DoesNotContain("FloorTree (-5, 0, 4)", after);
 		Assert.Contains("StoreWupingList/StoreNum: 2 / 200", after);
 		Assert.Contains("StoreWupingList/Grid/HandWupingItem/Name: Firewood", after);
