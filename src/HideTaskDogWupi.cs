@@ -170,19 +170,17 @@ public class HideTaskDogWupi : BaseWupi
 		} else {
 			LookTextManager.instance.ShowLookText ("I will take you to your owner.");
 		}
-		isRuning = true;
-		baozaObj.SetActive (true);
-		// While it leads, its spot on the map places no second dog.
-		PlaceManager.instance.followObjs.Add (nameTag);
+		Status6Running ();
 	}
 
 	/// <summary>
-	/// Restarts the escort directly, for a dog that is already at stage 6.
+	/// Starts the escort at stage 6: after the bandage, or when the dog is shown again after a new start.
 	/// </summary>
 	public void Status6Running()
 	{
 		isRuning = true;
 		baozaObj.SetActive (true);
+		// While it leads, its spot on the map places no second dog.
 		PlaceManager.instance.followObjs.Add (nameTag);
 	}
 
