@@ -48,8 +48,7 @@ public class CailiaoItem : MonoBehaviour {
     /// missing; 5 needed and 7 owned gives -2.
     /// </summary>
     public int ifLoseCailiao() {
-        int num = currentNum - totalNum;
-        return num;
+        return currentNum - totalNum;
     }
 
     public void ShowWupingName() {
