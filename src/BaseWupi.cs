@@ -19,8 +19,7 @@ public abstract class BaseWupi : MonoBehaviour {
         }
         // Only the x scale is stored, which assumes the uniform or mirrored scales that BeShow
         // sets.
-        PlaceParam pp = new PlaceParam{wpTag = nameTag, wpType = wpType, pos = transform.position, scale = transform.localScale.x, status = 0, prefabName = PlaceConstants.prefabMap[wpType]};
-        return pp;
+        return new PlaceParam{wpTag = nameTag, wpType = wpType, pos = transform.position, scale = transform.localScale.x, status = 0, prefabName = PlaceConstants.prefabMap[wpType]};
     }
 
     public virtual void LookDetail() {
@@ -101,7 +100,6 @@ public abstract class BaseWupi : MonoBehaviour {
     /// </summary>
     public virtual float GetBuildDistance() {
         // This is the default placing distance. Subclasses override it per item type.
-        float Distance = 3F;
-        return Distance;
+        return 3F;
     }
 }
