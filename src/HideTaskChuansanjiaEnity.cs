@@ -163,7 +163,7 @@ public class HideTaskChuansanjiaEnity : MonoBehaviour
 		if (preMoveX == 0 && preMoveY == 0) {
 			return;
 		}
-		float hypotenuse = (float)Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+		float hypotenuse = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
 		if (hypotenuse > 0) {
 			// The direction is normalised so speed is the same on any heading, e.g. (-2.2, -1) has
 			// length about 2.42.
