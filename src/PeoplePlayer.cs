@@ -194,7 +194,7 @@ public class PeoplePlayer : MonoBehaviour
                     ResetStayBuild();
                 }
             }
-            else if (willDoneAction == 4)
+            else if (willDoneAction == PeopleAction.FenjieStart)
             {
                 // Cooking starts either when the player is within 1 unit of the fire's sit point
                 // on x and z or after three seconds, whichever comes first, so a blocked path
@@ -213,7 +213,7 @@ public class PeoplePlayer : MonoBehaviour
                     }
                 }
             }
-            else if (willDoneAction == 5)
+            else if (willDoneAction == PeopleAction.FenjieIng)
             {
                 cookTime -= Time.deltaTime;
                 // During the first half of the cook the meat sprite darkens by 0.1 per second
@@ -645,7 +645,7 @@ public class PeoplePlayer : MonoBehaviour
         {
             // 点击烤肉
             lastMyFire.SetButtonsHide();
-            willDoneAction = 4;
+            willDoneAction = PeopleAction.FenjieStart;
             lastCookThing = wp;
             willCheckTime = 3f;
             // The player first walks toward the fire's sit point; StartCook then snaps them onto
@@ -661,7 +661,7 @@ public class PeoplePlayer : MonoBehaviour
     }
     public void StartCook()
     {
-        willDoneAction = 5;
+        willDoneAction = PeopleAction.FenjieIng;
         // StartCook sets state 5 before anything else so the state 4 branch stops calling it.
         transform.position = lastMyFire.sitPoint.position;
         SetFaceRight(true);
