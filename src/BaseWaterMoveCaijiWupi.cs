@@ -14,7 +14,7 @@ public class BaseWaterMoveCaijiWupi : BaseCaijiWupi {
             shakeTime -= Time.deltaTime;
             // Each frame's step shrinks as shakeTime runs down from 1, so the drift eases out.
             // Over the second it travels about maxSpeed * 0.5, roughly 0.25 units.
-            transform.position += new Vector3((float)(toX * Time.deltaTime * shakeTime), 0F, (float)(toY * Time.deltaTime * shakeTime));
+            transform.position += new Vector3(toX * Time.deltaTime * shakeTime, 0F, toY * Time.deltaTime * shakeTime);
             if (shakeTime <= 0) {
                 shakeStart = false;
                 toX = 0F;
