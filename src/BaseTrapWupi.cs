@@ -136,13 +136,13 @@ public class BaseTrapWupi : BaseWupi
                 string[] zones = areas[i].Split('|');
                 if (zones.Length > 3)
                 { 
-                    float minZ = System.Convert.ToSingle(zones[0]);
-                    float maxZ = System.Convert.ToSingle(zones[1]);
-                    float minX = System.Convert.ToSingle(zones[2]);
-                    float maxX = System.Convert.ToSingle(zones[3]);
+                    float minX = System.Convert.ToSingle(zones[0]);
+                    float maxX = System.Convert.ToSingle(zones[1]);
+                    float minZ = System.Convert.ToSingle(zones[2]);
+                    float maxZ = System.Convert.ToSingle(zones[3]);
                     // For example, the zone "0|10|5|20" accepts x=3, z=6 and rejects x=10, because
                     // the bounds are exclusive.
-                    if (trapPos.x> minZ && trapPos.x< maxZ && trapPos.z> minX && trapPos.z< maxX)
+                    if (trapPos.x> minX && trapPos.x< maxX && trapPos.z> minZ && trapPos.z< maxZ)
                     {
                         // false means the spot is allowed. The trap is inside one of the zones
                         // listed for its type.
