@@ -71,8 +71,7 @@ public class DetailItem : MonoBehaviour {
     }
 
     public void SetDetailGetEnable(Wuping wp, int num) {
-        Sprite sprite = BuildUtil.GetWupingSprite(wp);
-        detailImage.sprite = sprite;
+        detailImage.sprite = BuildUtil.GetWupingSprite(wp);
         detailText.text = BuildUtil.GetWupingName(wp) + " x " + num;
         showTime = 3.0f;
         detailImage.color = new Color(1, 1, 1, 1);
@@ -84,8 +83,7 @@ public class DetailItem : MonoBehaviour {
     }
 
     public void SetDetailLoseEnable(Wuping wp, int num) {
-        Sprite sprite = BuildUtil.GetWupingSprite(wp);
-        detailImage.sprite = sprite;
+        detailImage.sprite = BuildUtil.GetWupingSprite(wp);
         detailText.text = BuildUtil.GetWupingName(wp) + " x " + num;
         // Loss popups stay for 5 s, longer than gain and cost popups at 3 s, and they do not move.
         showTime = 5.0f;
@@ -98,8 +96,7 @@ public class DetailItem : MonoBehaviour {
     }
 
     public void SetDetailCostEnable(Wuping wp, int num) {
-        Sprite sprite = BuildUtil.GetWupingSprite(wp);
-        detailImage.sprite = sprite;
+        detailImage.sprite = BuildUtil.GetWupingSprite(wp);
         detailText.text = BuildUtil.GetWupingName(wp) + " x " + num;
         showTime = 3.0f;
         detailImage.color = new Color(1, 1, 1, 1);
