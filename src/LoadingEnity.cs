@@ -39,8 +39,7 @@ public class LoadingEnity : MonoBehaviour
 
             dayNum.text = PrefsUtil.GetGameLevelDay(GameData.gameLevel) + string.Empty;
 			trainingObj.SetActive (false);
-            Sprite sprite = Resources.Load(Constants.sceneDituMap[GameData.gameLevel], typeof(Sprite)) as Sprite;
-            diTuImage.sprite = sprite;
+            diTuImage.sprite = Resources.Load(Constants.sceneDituMap[GameData.gameLevel], typeof(Sprite)) as Sprite;
             diTuImage.gameObject.SetActive(true);
         }
         for (int i = 0; i < langTexts.Length; i++) {
