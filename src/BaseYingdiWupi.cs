@@ -278,12 +278,12 @@ public class BaseYingdiWupi : BaseWupi {
             if (array.Length > 0) {
                 for (int i = 0; i < array.Length; i++) {
                     if (array[i] != null && !String.Empty.Equals(array[i])) {
-                        string[] array2 = array[i].Split(':');
+                        string[] nameAndCount = array[i].Split(':');
                         // Entries whose name is not a Wuping value are skipped. Convert.ToInt32
                         // throws on a count that is not a number.
-                        if (array2.Length > 1 && Enum.IsDefined(typeof(Wuping), array2[0])) {
-                            int num = Convert.ToInt32(array2[1]);
-                            Wuping wuping = (Wuping)Enum.Parse(typeof(Wuping), array2[0]);
+                        if (nameAndCount.Length > 1 && Enum.IsDefined(typeof(Wuping), nameAndCount[0])) {
+                            int num = Convert.ToInt32(nameAndCount[1]);
+                            Wuping wuping = (Wuping)Enum.Parse(typeof(Wuping), nameAndCount[0]);
                             // Add throws on a duplicate key, so the same Wuping must not appear
                             // twice in the save string.
                             storeThings.Add(wuping, num);
