@@ -93,7 +93,7 @@ public class HideTaskDogWupi : BaseWupi
 		if (preMoveX == 0 && preMoveY == 0) {
 			return;
 		}
-		float hypotenuse = (float)Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
+		float hypotenuse = Mathf.Sqrt(preMoveX * preMoveX + preMoveY * preMoveY);
 		if (hypotenuse > 0) {
 			// Normalised so the dog moves at speed units per second whatever the distance to the
 			// player.
