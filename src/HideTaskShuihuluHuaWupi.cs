@@ -48,11 +48,11 @@ public class HideTaskShuihuluHuaWupi : BaseCaijiWupi
                 // by maxSpeed; a distance of 0 gives no push, which avoids dividing by zero.
                 float cax = transform.position.x - collider.transform.position.x;
                 float cay = transform.position.z - collider.transform.position.z;
-                float ccc = Mathf.Sqrt(cax * cax + cay * cay);
-                if (ccc > 0)
+                float dist = Mathf.Sqrt(cax * cax + cay * cay);
+                if (dist > 0)
                 {
-                    toX = maxSpeed * cax / ccc;
-                    toY = maxSpeed * cay / ccc;
+                    toX = maxSpeed * cax / dist;
+                    toY = maxSpeed * cay / dist;
                     shakeStart = true;
                     // The 0.5 s starting value is replaced by 1 s for each push.
                     shakeTime = 1f;
