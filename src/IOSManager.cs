@@ -34,10 +34,10 @@ public class IOSManager : MonoBehaviour {
 	 **/
 	public void SetLeaderReportScore (string key, long myscore) {
 		// Scores are cast to int to compare with the stored best; only a new best is sent.
-		int topscore2 = PrefsUtil.GetLevelTopDay (key);
-		int myscore2 = (int)myscore;
+		int topScore = PrefsUtil.GetLevelTopDay (key);
+		int score = (int)myscore;
 		bool newTopScore = false;
-		if (topscore2 < myscore2) {
+		if (topScore < score) {
 			newTopScore = true;
 		}
 
@@ -47,7 +47,7 @@ public class IOSManager : MonoBehaviour {
 			///key的意义是32位以下的唯一值，因为此处key是代表的排行榜，所以当刷新分数时就会刷新所有排行榜，导致计分方式不一样时就不合适了
 			Social.ReportScore (myscore, key, HandleScoreReported);
 			//更新本地存储
-			PrefsUtil.SetLevelTopDay (key, myscore2);
+			PrefsUtil.SetLevelTopDay (key, score);
 		}
 	}
 
