@@ -81,8 +81,7 @@ public class MoveControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
         if (isDown && !peoplePlayer.isLookWuping)
         {
-            var canNoMove = peoplePlayer.canMove;
-            if (canNoMove)
+            if (peoplePlayer.canMove)
             {
                 peoplePlayer.preMoveX = Input.GetAxis("Horizontal");
                 peoplePlayer.preMoveY = Input.GetAxis("Vertical");
@@ -125,8 +124,7 @@ public class MoveControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         if (isDown && !peoplePlayer.isLookWuping && !peoplePlayer.isLookBaoxiang)
         {
-            var canNoMove = peoplePlayer.canMove;
-            if (canNoMove)
+            if (peoplePlayer.canMove)
             {
                 // Knob offset in the pad's local space from the base centre taken in Awake. A
                 // press at (30,40) over a (0,0) centre gives (30,40), unscaled.
