@@ -165,12 +165,12 @@ public class MoveControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     public void OnDrag(PointerEventData eventData)
     {
         Vector2 tcMovePos = new Vector2();
-        var istrue =
+        var mapped =
             RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, eventData.position,
                 eventData.enterEventCamera,
                 out tcMovePos);
         // A point that cannot be mapped into the pad keeps the previous position.
-        if (istrue)
+        if (mapped)
         {
             lastPressPointer = tcMovePos;
             isDown = true;
@@ -185,11 +185,11 @@ public class MoveControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         }
 
         Vector2 tcMovePos = new Vector2();
-        var istrue =
+        var mapped =
             RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, eventData.position,
                 eventData.enterEventCamera,
                 out tcMovePos);
-        if (istrue)
+        if (mapped)
         {
             lastPressPointer = tcMovePos;
             isDown = true;
