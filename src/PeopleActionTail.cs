@@ -62,9 +62,9 @@ public class PeopleActionTail : MonoBehaviour
         {
             PeoplePlayer.instance.SetFaceRight(true);
         }
-        float single = Mathf.Sqrt(x * x + y * y);
-        xPower = myPower * x / single;
-        yPower = myPower * y / single;
+        float length = Mathf.Sqrt(x * x + y * y);
+        xPower = myPower * x / length;
+        yPower = myPower * y / length;
         ForeachDraw();
     }
 
