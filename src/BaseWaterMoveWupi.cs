@@ -12,7 +12,7 @@ public class BaseWaterMoveWupi : BaseWupi {
             shakeTime -= Time.deltaTime;
             // The step is scaled by the remaining shakeTime, so the push starts at full speed and
             // fades to zero over one second.
-            transform.position += new Vector3((float)(toX * Time.deltaTime * shakeTime), 0F, (float)(toY * Time.deltaTime * shakeTime));
+            transform.position += new Vector3(toX * Time.deltaTime * shakeTime, 0F, toY * Time.deltaTime * shakeTime);
             if (shakeTime <= 0) {
                 shakeStart = false;
                 toX = 0F;
