@@ -29,9 +29,9 @@ public class PrefabUtil : MonoBehaviour
     {
         if (null == GameData.homeMusic)
         {
-            GameObject newRankingManager = PrefabUtil.ProducePrefab("Prefab/Home/HomeMusic");
-            DontDestroyOnLoad(newRankingManager);
-            GameData.homeMusic = newRankingManager;
+            GameObject newHomeMusic = PrefabUtil.ProducePrefab("Prefab/Home/HomeMusic");
+            DontDestroyOnLoad(newHomeMusic);
+            GameData.homeMusic = newHomeMusic;
         }
     }
 
