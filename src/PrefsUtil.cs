@@ -346,8 +346,7 @@ public class PrefsUtil
     public static string GetAllLevelDateInfo()
     {
         // Order is levels 1, 3, 2, 4, e.g. "5_1_2_1"; readers must split in that order.
-        string FiledString = GetGameLevelDay(1) + "_" + GetGameLevelDay(3) + "_" + GetGameLevelDay(2) + "_" + GetGameLevelDay(4);
-        return FiledString;
+        return GetGameLevelDay(1) + "_" + GetGameLevelDay(3) + "_" + GetGameLevelDay(2) + "_" + GetGameLevelDay(4);
     }
 
     /// <summary>
