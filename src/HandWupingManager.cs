@@ -715,16 +715,16 @@ public class HandWupingManager : MonoBehaviour
 		if (hasLost) {
 			if (PeoplePlayer.instance.lastMyYingdi != null) {
 				hasLost = false;
-				Dictionary<Wuping,int> l2 = new Dictionary<Wuping, int> ();
+				Dictionary<Wuping,int> stillLost = new Dictionary<Wuping, int> ();
 				foreach (var p in losted) {
 					int np = PeoplePlayer.instance.lastMyYingdi.GetNumByWuping (p.Key);
 					if (p.Value > np) {
-						l2.Add (p.Key, p.Value - np);
+						stillLost.Add (p.Key, p.Value - np);
 						hasLost = true;
 					}
 				}
 				if (hasLost) {
-					LookDetailNewManager.instance.NeedWuping (l2);
+					LookDetailNewManager.instance.NeedWuping (stillLost);
 				}
 			} else {
 				LookDetailNewManager.instance.NeedWuping (losted);
