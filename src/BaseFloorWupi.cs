@@ -274,7 +274,6 @@ public class BaseFloorWupi : BaseWupi {
     }
 
     public override void RebuildSaveData(PlaceSave data) {
-        Vector3 trueObjPos = new Vector3(data.x, data.y, data.z);
-        this.transform.position = trueObjPos;
+        this.transform.position = new Vector3(data.x, data.y, data.z);
     }
 }
