@@ -256,11 +256,11 @@ public class PlaceManager : MonoBehaviour {
 		string toolInfo = PrefsUtil.GetPrefsPlayerInfo (PrefsPlayerInfo.PlayerTool,GameData.gameLevel);
 		bool iffire = false;
 		if (toolInfo != null && !string.Empty.Equals (toolInfo)) {
-			string[] toolinfo=toolInfo.Split (',');
-			if(toolinfo.Length>0){
-				for (int i = 0; i < toolinfo.Length; i++) {
-					if(toolinfo[i]!=null&&!string.Empty.Equals(toolinfo[i])){
-						string[] tool=toolinfo[i].Split (':');
+			string[] toolInfos=toolInfo.Split (',');
+			if(toolInfos.Length>0){
+				for (int i = 0; i < toolInfos.Length; i++) {
+					if(toolInfos[i]!=null&&!string.Empty.Equals(toolInfos[i])){
+						string[] tool=toolInfos[i].Split (':');
 						if(tool.Length>1){
 							if("ToolKnife".Equals(tool[0])){
 								ToolDefaultManager.instance.knife.SetSaveDataEnable(Convert.ToInt16(tool[1]));
