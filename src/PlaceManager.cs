@@ -312,19 +312,19 @@ public class PlaceManager : MonoBehaviour {
 		int dayNum = PrefsUtil.GetGameLevelDay (GameData.gameLevel);
 		HealthManager.instance.ReloadDayData (dayNum);
 		bool ifReload=false;
-		string info1 = PrefsUtil.GetPrefsPlayerInfo (PrefsPlayerInfo.PlayerInfo, GameData.gameLevel);
-		if (info1 != null && !string.Empty.Equals (info1)) {
-			string[] infos1=info1.Split (',');
-			if(infos1.Length>2){
-				PeoplePlayer.instance.transform.position = new Vector3 (Convert.ToSingle (infos1 [0], CultureInfo.InvariantCulture), Convert.ToSingle (infos1 [1], CultureInfo.InvariantCulture), Convert.ToSingle (infos1 [2], CultureInfo.InvariantCulture));
+		string placeInfo = PrefsUtil.GetPrefsPlayerInfo (PrefsPlayerInfo.PlayerInfo, GameData.gameLevel);
+		if (placeInfo != null && !string.Empty.Equals (placeInfo)) {
+			string[] placeInfos=placeInfo.Split (',');
+			if(placeInfos.Length>2){
+				PeoplePlayer.instance.transform.position = new Vector3 (Convert.ToSingle (placeInfos [0], CultureInfo.InvariantCulture), Convert.ToSingle (placeInfos [1], CultureInfo.InvariantCulture), Convert.ToSingle (placeInfos [2], CultureInfo.InvariantCulture));
 				ifReload = true;
 			}
 		}
-		string info2 = PrefsUtil.GetPrefsPlayerInfo (PrefsPlayerInfo.PlayerCamera, GameData.gameLevel);
-		if (info2 != null && !string.Empty.Equals (info2)) {
-			string[] infos2=info2.Split (',');
-			if(infos2.Length>2){
-				DayManager.instance.transform.position = new Vector3 (Convert.ToSingle (infos2 [0], CultureInfo.InvariantCulture), Convert.ToSingle (infos2 [1], CultureInfo.InvariantCulture), Convert.ToSingle (infos2 [2], CultureInfo.InvariantCulture));
+		string cameraInfo = PrefsUtil.GetPrefsPlayerInfo (PrefsPlayerInfo.PlayerCamera, GameData.gameLevel);
+		if (cameraInfo != null && !string.Empty.Equals (cameraInfo)) {
+			string[] cameraInfos=cameraInfo.Split (',');
+			if(cameraInfos.Length>2){
+				DayManager.instance.transform.position = new Vector3 (Convert.ToSingle (cameraInfos [0], CultureInfo.InvariantCulture), Convert.ToSingle (cameraInfos [1], CultureInfo.InvariantCulture), Convert.ToSingle (cameraInfos [2], CultureInfo.InvariantCulture));
 			}
 		}
 		// Keys from all five tables go into one map. Add throws on a repeated name, so names must
