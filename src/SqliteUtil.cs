@@ -135,8 +135,7 @@ public class SqliteUtil
      * 判断关卡是否已初始化
      */
     public static bool IfLevelHasInit(int level) {
-        int x = PrefsUtil.GetLevelStatus(level);
-        if (x > 0) {
+        if (PrefsUtil.GetLevelStatus(level) > 0) {
             return true;
         }
         return false;
