@@ -676,13 +676,13 @@ public class SqliteUtil
     public static int GetFinishTaskCount() {
 		InitDbAccess();
 		// This counts finished tasks across every level.
-		int z = 0;
+		int num = 0;
 		sqReader = db.SelectWhere("marooned_task_save", new string[]{"count(*) as num"}, new string[]{"status"}, new string[]{"="}, new string[]{"1"});
 		while(sqReader.Read()){
-			z = sqReader.GetInt32(sqReader.GetOrdinal ("num"));
+			num = sqReader.GetInt32(sqReader.GetOrdinal ("num"));
 		}
 		db.CloseReader();
-		return z;
+		return num;
 	}
 
     /**
