@@ -513,14 +513,14 @@ public class SqliteUtil
 			InitDbAccess();
 			for(int i=0;i<tasks.Length;i++) {
 				sqReader = db.SelectWhere("marooned_hide_task_save", new string[]{"end"}, new string[]{"taskKey"}, new string[]{"="}, new string[]{tasks[i].ToString()});
-				bool queryFlag = false;
+				bool found = false;
 				while(sqReader.Read()){
 					// Only the first row per key counts. A key with no row reads as 0.
 					data.Add(tasks[i], sqReader.GetInt32(0));
-					queryFlag = true;
+					found = true;
 					break;
 				}
-				if(!queryFlag) {
+				if(!found) {
 					data.Add(tasks[i], 0);
 				}
 			}
@@ -539,7 +539,7 @@ public class SqliteUtil
 			// Values of 0 or less are never written.
 			if(vs.Value > 0) {
 				sqReader = db.SelectWhere("marooned_hide_task_save", new string[]{"end"}, new string[]{"taskKey"}, new string[]{"="}, new string[]{vs.Key.ToString()});
-				bool insert = false;
+				bool found = false;
 				while(sqReader.Read()){
 					int end = sqReader.GetInt32(0);
 					// The stored end value only ever goes up; a lower value leaves the row
@@ -547,10 +547,10 @@ public class SqliteUtil
 					if(vs.Value > end) {
 						db.UpdateInto("marooned_hide_task_save", new string[]{"end"}, new string[]{string.Empty+vs.Value}, "taskKey='"+vs.Key.ToString()+"'");
 					}
-					insert = true;
+					found = true;
 					break;
 				}
-				if(!insert) {
+				if(!found) {
 					// extraInfo is left empty on insert.
 					db.InsertInto("marooned_hide_task_save", new string[]{"'"+vs.Key.ToString()+"'", vs.Value+string.Empty, "''"});
 				}
@@ -577,7 +577,7 @@ public class SqliteUtil
 		InitDbAccess();
 		foreach(KeyValuePair<int, PlaceFood> vs in foodHistory) {
 			sqReader = db.SelectWhere("marooned_food_history", new string[]{"meatFood", "fruitFood", "co3Food"}, new string[]{"level", "day"}, new string[]{"=", "="}, new string[]{gameLevel+string.Empty, vs.Key+string.Empty});
-			bool insert = false;
+			bool found = false;
 			while(sqReader.Read()) {
 				// The passed values are added to the stored day totals, not written over them.
 				// Saving the same dictionary twice doubles them.
@@ -585,10 +585,10 @@ public class SqliteUtil
 				float fruitFood = sqReader.GetFloat(1) + vs.Value.fruitFoodValue;
 				float co3Food = sqReader.GetFloat(2) + vs.Value.co3FoodValue;
 				db.UpdateInto("marooned_food_history", new string[]{"meatFood", "fruitFood", "co3Food"}, new string[]{Num(meatFood), Num(fruitFood), Num(co3Food)}, "day='"+vs.Key+"' and level = '"+gameLevel+"'");
-				insert = true;
+				found = true;
 				break;
 			}
-			if(!insert) {
+			if(!found) {
 				db.InsertInto("marooned_food_history", new string[]{"'"+gameLevel+"'", vs.Key+string.Empty, Num(vs.Value.meatFoodValue), Num(vs.Value.fruitFoodValue), Num(vs.Value.co3FoodValue)});
 			}
 		}
