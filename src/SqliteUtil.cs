@@ -458,20 +458,20 @@ public class SqliteUtil
 				int wx = (int)x;
 				int wz = (int)z;
 				
-				bool canOp = false;
+				bool isTaken = false;
 				// showObjs is keyed by truncated x then z. A matching trace whose object is shown
 				// but inactive is treated as already taken and skipped.
 				if (PlaceManager.instance.showObjs.ContainsKey (wx)) {
 					if (PlaceManager.instance.showObjs [wx].ContainsKey (wz)) {
 						for (int j=0; j<PlaceManager.instance.showObjs[wx][wz].Count; j++) {
 							if (wpTag.Equals (PlaceManager.instance.showObjs [wx] [wz] [j].nameTag) && !PlaceManager.instance.showObjs [wx] [wz] [j].gameObject.activeSelf) {
-								canOp = true;
+								isTaken = true;
 								break;
 							}
 						}
 					}
 				}
-				if(canOp) {
+				if(isTaken) {
 					continue;
 				}
 				// Both maps share the tag as key. A repeated tag within the range would throw
