@@ -53,8 +53,7 @@ public class WolfAI : BaseAI
             {
                 if (isGiveUp)
                 {
-                    var dd = Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position);
-                    if (dd > 25)
+                    if (Vector3.Distance(PeoplePlayer.instance.transform.position, transform.position) > 25)
                     {
                         if (PlaceManager.instance.followObjs.Contains(homeTag))
                         {
