@@ -315,9 +315,9 @@ public static class GamePlayScene
 		s.getUpBtn.SetActive(false);
 
 		Transform chest = Panel("BaoxiangList", canvas, "PlayUI/baoxiangBg");
-		BaoxiangManager b2 = Prefabs.Ui("BaoxiangManager", canvas).AddComponent<BaoxiangManager>();
-		b2.baoxiangList = chest.gameObject;
-		b2.gridParent = Prefabs.Ui("Grid", chest).transform;
+		BaoxiangManager chestManager = Prefabs.Ui("BaoxiangManager", canvas).AddComponent<BaoxiangManager>();
+		chestManager.baoxiangList = chest.gameObject;
+		chestManager.gridParent = Prefabs.Ui("Grid", chest).transform;
 	}
 
 	// The build list: one row a recipe of BuildManager.buildEnitys, then the selected recipe's detail.
