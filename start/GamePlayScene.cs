@@ -416,12 +416,12 @@ public static class GamePlayScene
 			tasks.bigItems[i] = big;
 
 			Image sback = Prefabs.Image("Task" + (i + 1), small, "PlayUI/taskSmall", false);
-			TaskSmallItem s2 = Add<TaskSmallItem>(sback.gameObject, c => { c.backImage = sback; c.backRect = Prefabs.Rect(sback); });
-			s2.actionImage = Prefabs.Image("Action", s2.transform, null);
-			s2.wpImage = Prefabs.Image("Wuping", s2.transform, null);
-			s2.numText = Prefabs.Text("Num", s2.transform);
-			s2.weatherImage = Prefabs.Image("Weather", s2.transform, null);
-			tasks.smallItems[i] = s2;
+			TaskSmallItem smallItem = Add<TaskSmallItem>(sback.gameObject, c => { c.backImage = sback; c.backRect = Prefabs.Rect(sback); });
+			smallItem.actionImage = Prefabs.Image("Action", smallItem.transform, null);
+			smallItem.wpImage = Prefabs.Image("Wuping", smallItem.transform, null);
+			smallItem.numText = Prefabs.Text("Num", smallItem.transform);
+			smallItem.weatherImage = Prefabs.Image("Weather", smallItem.transform, null);
+			tasks.smallItems[i] = smallItem;
 		}
 
 		Transform hideBoard = Panel("HideTaskBoard", canvas, "PlayUI/hideTaskBg");
