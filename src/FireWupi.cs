@@ -209,7 +209,7 @@ public class FireWupi : BaseYingdiWupi {
         }
         if (Tags.Player.Equals (collider.tag)) {
             // 如果玩家正在睡觉 砍树 不能添加柴火
-            if (PeoplePlayer.instance.willDoneAction == 4 || PeoplePlayer.instance.willDoneAction == 5) {
+            if (PeoplePlayer.instance.willDoneAction == PeopleAction.FenjieStart || PeoplePlayer.instance.willDoneAction == PeopleAction.FenjieIng) {
                 return;
             }
             // Once the fire is out, only the take-back buttons appear, and only if the fire is

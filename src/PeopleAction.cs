@@ -1,6 +1,6 @@
 /// <summary>
 /// Codes of PeoplePlayer.willDoneAction that other scripts test by name: 4 walks to the fire's sit
-/// point to cook, 5 is cooking there (FireWupi tests the same two codes as literals).
+/// point to cook, 5 is cooking there.
 /// </summary>
 public class PeopleAction
 {
