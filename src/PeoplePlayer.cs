@@ -1507,7 +1507,7 @@ public class PeoplePlayer : MonoBehaviour
     #endregion
 
     // 进入水中
-    public void EnterWater(int canDrink)
+    public void EnterWater(int waterType)
     {
         intoWater = true;
         // In water the shadow and feet draw on the ground layer below 0, so the water covers them.
@@ -1520,9 +1520,9 @@ public class PeoplePlayer : MonoBehaviour
         }
         // 走路减速
         ResetSpeed();
-        inWaterType = canDrink;
+        inWaterType = waterType;
         // 0是能喝的
-        if (canDrink == 0)
+        if (waterType == 0)
         {
             if (HealthManager.instance.CanDrink())
             {
