@@ -201,12 +201,12 @@ public class BaseBoxWupi : BaseWupi {
         return save;
     }
     /// <summary>
-    /// CheckPagIsEnough returning true here is treated as a full package, and the box stays in
+    /// CheckPagIsFull returning true here is treated as a full package, and the box stays in
     /// place.
     /// </summary>
     public void GetBoxUp()
     {
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPagIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

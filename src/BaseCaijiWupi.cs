@@ -107,7 +107,7 @@ public class BaseCaijiWupi : BaseWupi {
     /// </summary>
     public override void StartCaiji() {
         // A true result means the bag cannot take caijiNum more items.
-        if (HandWupingManager.instance.CheckPagIsEnough(caijiNum)) {
+        if (HandWupingManager.instance.CheckPagIsFull(caijiNum)) {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;
         }

@@ -171,7 +171,7 @@ public class BaseFloorWupi : BaseWupi {
                 foreach (KeyValuePair<Wuping, int> kvp in Constants.needKill[this.wupingName]) {
                     num += kvp.Value;
                 }
-                if (HandWupingManager.instance.CheckPagIsEnough(num)) {
+                if (HandWupingManager.instance.CheckPagIsFull(num)) {
                     LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                     return;
                 }
@@ -183,13 +183,13 @@ public class BaseFloorWupi : BaseWupi {
         } else {
             // A tree gives 5 firewood and a stone gives 3 slabs, matching the rewards in
             // FenjieEnd.
-            if (HandWupingManager.instance.CheckPagIsEnough(5)) {
+            if (HandWupingManager.instance.CheckPagIsFull(5)) {
                 if (Wuping.FloorTree.Equals(this.wupingName)) {
                     LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                     return;
                 }
             }
-            if (HandWupingManager.instance.CheckPagIsEnough(3)) {
+            if (HandWupingManager.instance.CheckPagIsFull(3)) {
                 if (Wuping.FloorStone.Equals(this.wupingName)) {
                     LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                     return;

@@ -688,7 +688,7 @@ public class BaseTrapWupi : BaseWupi
             return;
         }
         //检查是否有足够的容器 如果
-        if (HandWupingManager.instance.CheckPagIsEnough(catchNum))
+        if (HandWupingManager.instance.CheckPagIsFull(catchNum))
         {   
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;
@@ -722,7 +722,7 @@ public class BaseTrapWupi : BaseWupi
         {
             catchNum += each.Value;
         }
-        if (HandWupingManager.instance.CheckPagIsEnough(catchNum))
+        if (HandWupingManager.instance.CheckPagIsFull(catchNum))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;
@@ -765,7 +765,7 @@ public class BaseTrapWupi : BaseWupi
         // destroying the trap.
         if (Wuping.SmallWaterTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPagIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -775,7 +775,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.BigWaterTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(5))
+            if (HandWupingManager.instance.CheckPagIsFull(5))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -786,7 +786,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.XiaTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(3))
+            if (HandWupingManager.instance.CheckPagIsFull(3))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -797,7 +797,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.YeziTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPagIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -807,7 +807,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.SmallBirdTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPagIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -817,7 +817,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.BigBirdTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(2))
+            if (HandWupingManager.instance.CheckPagIsFull(2))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -827,7 +827,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.StoneTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(1))
+            if (HandWupingManager.instance.CheckPagIsFull(1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;
@@ -837,7 +837,7 @@ public class BaseTrapWupi : BaseWupi
         }
         else if (Wuping.BigAnimalTrap.Equals(trapType))
         {
-            if (HandWupingManager.instance.CheckPagIsEnough(3))
+            if (HandWupingManager.instance.CheckPagIsFull(3))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;

@@ -139,7 +139,7 @@ public class BirdAI : BaseAI {
 	}
 
 	public override void BeCatch() {
-		if (HandWupingManager.instance.CheckPagIsEnough(1)) {
+		if (HandWupingManager.instance.CheckPagIsFull(1)) {
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;
 		}

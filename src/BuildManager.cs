@@ -122,7 +122,7 @@ public class BuildManager : MonoBehaviour {
 				return;
 			}
 		}
-		if (currentBuild.needPackageNum > 0 && HandWupingManager.instance.CheckPagIsEnough (currentBuild.needPackageNum)) {
+		if (currentBuild.needPackageNum > 0 && HandWupingManager.instance.CheckPagIsFull (currentBuild.needPackageNum)) {
 			LookImageManager.instance.ShowLookImage (ImageMsg.PackageFull);
 			return;
 		}

@@ -307,7 +307,7 @@ public class FireWupi : BaseYingdiWupi {
         }
         // Taking the shelter back returns the 4 BigLeaf and 2 HardLittleWood spent on it, and
         // needs 6 free bag slots.
-        if (HandWupingManager.instance.CheckPagIsEnough(6)) {
+        if (HandWupingManager.instance.CheckPagIsFull(6)) {
             LookImageManager.instance.ShowLookImage (ImageMsg.PackageFull);
             return;
         }

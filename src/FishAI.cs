@@ -171,7 +171,7 @@ public class FishAI : BaseAI {
 	}
 
 	public override void BeCatch() {
-		if (HandWupingManager.instance.CheckPagIsEnough(1)) {
+		if (HandWupingManager.instance.CheckPagIsFull(1)) {
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;
 		}

@@ -203,7 +203,7 @@ public class FrogAI : BaseAI {
 
 	//捡起青蛙
 	public override void BeCatch() {
-		if (HandWupingManager.instance.CheckPagIsEnough(1)) {
+		if (HandWupingManager.instance.CheckPagIsFull(1)) {
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;
 		}

@@ -162,7 +162,7 @@ public class GuolvqiWupi : BaseYingdiWupi {
 	public void HuishouGuolvqi()
 	{
 		if (guolvNum > guolvMaxNum) {
-			if (HandWupingManager.instance.CheckPagIsEnough (2)) {
+			if (HandWupingManager.instance.CheckPagIsFull (2)) {
 				LookImageManager.instance.ShowLookImage (ImageMsg.PackageFull);
 				return;
 			}

@@ -91,10 +91,10 @@ public class HandWupingItem : MonoBehaviour {
 
     //点击后的逻辑
     public void SelectThis() {
-        // Chest slots hand over one item per click, and only when CheckPagIsEnough(1) is false.
+        // Chest slots hand over one item per click, and only when CheckPagIsFull(1) is false.
         // Otherwise the "package full" text is shown.
         if (isBaoxiang) {
-            if (!HandWupingManager.instance.CheckPagIsEnough(1)) {
+            if (!HandWupingManager.instance.CheckPagIsFull(1)) {
                 HandWupingManager.instance.AddHandThing(itemWp, 1);
                 TaskManager.instance.CheckGetSomeThing(itemWp, 1);
                 HandWupingManager.instance.PlayAddThingSound(itemWp);

@@ -450,7 +450,7 @@ public class HandWupingManager : MonoBehaviour
 	}
 
 	// --- 读取包内某材料物品是否足够
-	public bool CheckPagIsEnough (int num)
+	public bool CheckPagIsFull (int num)
 	{
 		if (wupingNum + num > wupingMax) {
 			return true;

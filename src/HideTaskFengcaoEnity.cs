@@ -51,7 +51,7 @@ public class HideTaskFengcaoEnity : MonoBehaviour {
 	public void StartCaiji()
 	{
 		// Checks run from cheapest to costliest, and nothing is spent until all pass.
-		if (HandWupingManager.instance.CheckPagIsEnough (1)) {
+		if (HandWupingManager.instance.CheckPagIsFull (1)) {
 			LookImageManager.instance.ShowLookImage (ImageMsg.PackageFull);
 			return;
 		}

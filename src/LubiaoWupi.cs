@@ -115,7 +115,7 @@ public class LubiaoWupi : BaseYingdiWupi {
     public void HuishouLubiao()
     {
         // A true result is treated as no room for the two slabs, and nothing is changed.
-        if (HandWupingManager.instance.CheckPagIsEnough(2))
+        if (HandWupingManager.instance.CheckPagIsFull(2))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
         }

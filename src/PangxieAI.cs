@@ -229,7 +229,7 @@ public class PangxieAI : BaseAI {
 	public override void BeCatch ()
 	{
 		//应该先判背包里还能不能装东西了在去执行
-		if (HandWupingManager.instance.CheckPagIsEnough (1)) {
+		if (HandWupingManager.instance.CheckPagIsFull (1)) {
 			// A true result means the backpack is full, and the body stays where it lies.
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;

@@ -594,7 +594,7 @@ public class PeoplePlayer : MonoBehaviour
                 num += entry.Value;
             }
             // 多出的
-            if (HandWupingManager.instance.CheckPagIsEnough(num - 1))
+            if (HandWupingManager.instance.CheckPagIsFull(num - 1))
             {
                 LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
                 return;

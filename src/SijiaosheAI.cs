@@ -205,7 +205,7 @@ public class SijiaosheAI : BaseAI {
 	public override void BeCatch ()
 	{
 		//应该先判背包里还能不能装东西了在去执行
-		if (HandWupingManager.instance.CheckPagIsEnough (1)) {
+		if (HandWupingManager.instance.CheckPagIsFull (1)) {
 			// A true result means the backpack is full, and the body stays in place.
 			LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
 			return;

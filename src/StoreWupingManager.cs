@@ -154,7 +154,7 @@ public class StoreWupingManager : MonoBehaviour {
 		if (lastSelectItem == null) {
 			return;
 		}
-		if (HandWupingManager.instance.CheckPagIsEnough (1)) {
+		if (HandWupingManager.instance.CheckPagIsFull (1)) {
 			LookImageManager.instance.ShowLookImage (ImageMsg.PackageFull);
 			return;
 		}

@@ -252,7 +252,7 @@ public class TuziAI : BaseAI
     {
         // A true result is handled as a full pack: the body stays where it is and nothing is
         // added.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPagIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

@@ -253,7 +253,7 @@ public class YeyaAI : BaseAI
     {
         // A true result is treated as no room. Returning before any change leaves the body in
         // place for a retry.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPagIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;

@@ -245,7 +245,7 @@ public class YezixieAI : BaseAI
     {
         // A true result is treated as no room. Returning before any change leaves the body for a
         // retry.
-        if (HandWupingManager.instance.CheckPagIsEnough(1))
+        if (HandWupingManager.instance.CheckPagIsFull(1))
         {
             LookImageManager.instance.ShowLookImage(ImageMsg.PackageFull);
             return;
